@@ -1,0 +1,9 @@
+using System;
+
+namespace Obrilia.Mandel.Engine.CalcDraw
+{
+    /// <summary>
+    /// Handlers receive the engine as source.
+    /// </summary>
+    delegate void CalcDrawEngineProgressUpdatedHandler(Object source, CalcDrawEngineProgressUpdatedEventArgs args);
+}

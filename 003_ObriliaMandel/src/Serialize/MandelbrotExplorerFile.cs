@@ -1,0 +1,53 @@
+using System;
+using Obrilia.Mandel.Engine;
+using Obrilia.Mandel.Engine.UserFractals;
+using Obrilia.Mandel.Engine.ColourMaps;
+using Obrilia.Mandel.App.Enum;
+using Obrilia.Mandel.Engine.ColourMaps.Layers;
+using System.Xml.Serialization;
+
+namespace Obrilia.Mandel.Serialize {
+    /// <summary>
+    /// Models an entire saved file. Includes classes describing the colour scheme and fractal region, plus
+    /// dwell iteration data specifying how the saved fractal was drawn. Not all of these elements need to be
+    /// present in a valid file.
+    /// </summary>
+    [Serializable]
+    public class MandelbrotExplorerFile {
+
+        /// <summary>
+        /// The standard extension for a file being saved by MandelbrotExplorer. This is a normal text (XML) file.
+        /// </summary>
+        public static String FILE_EXTENSION = ".mbx";
+
+        /// <summary>
+        /// The standard extension for a file being saved by MandelbrotExplorer, where the raw dwell iteration data
+        /// is encoded rather than being plain ASCII text.
+        /// </summary>
+        public static String BIN_FILE_EXTENSION = ".mbxd";
+
+        /// <summary>
+        /// The required format (i.e. MIME type) of the raw dwell data
+        /// </summary>
+        [XmlElement]
+        public String RawDataFormat;
+
+        /// <summary>
+        /// The raw dwell data (in MIME format) used to draw the fractal
+        /// </summary>
+        [XmlElement]
+        public String RawData;
+
+        /// <summary>
+        /// [OPTIONAL] Stores the definition of the fractal that was saved
+        /// </summary>
+        [XmlElement]
+        public FractalRegion FractalRegion;
+
+        /// <summary>
+        /// [OPTIONAL] Stores the colour scheme that was saved
+        /// </summary>
+        [XmlElement]
+        public ColourLayerList ColourScheme;
+    }
+}

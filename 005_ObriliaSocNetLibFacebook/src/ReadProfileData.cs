@@ -1,0 +1,55 @@
+using System;
+using System.Drawing;
+using System.Text.RegularExpressions;
+using Obrilia.Basics;
+
+namespace Obrilia.SocNetLib.Facebook
+{
+    public class ReadProfileData
+    {
+        // returns success, field value or error message
+        public static Tuple<bool, string> GetProfileField (string authKey, string field)
+        {
+            string graphApiUrl = "https://graph.facebook.com/me?access_token=" + authKey + "&fields=" + field;
+            try
+            {
+                string page = WebAccessHelper.GetWebPage (graphApiUrl, true, true);
+                
+                Regex value = new Regex ("\"" + field + "\":\"([\\s\\S]*?)\"");
+                // The error body is checked first so that its contents aren't read as a field
+                // value.
+                Regex errorMessage = new Regex ("\"error\":{[\\s\\S]*?\"message\":\"([\\s\\S]*?)\"");
+                Match wordMatch = errorMessage.Match (page);
+                if (wordMatch.Success) return new Tuple<bool, string> (false, "Facebook error: " + wordMatch.Groups [1].Value);  
+
+                wordMatch = value.Match (page);
+                if (wordMatch.Success) return new Tuple<bool, string> (true, wordMatch.Groups [1].Value.Replace("\\u0040","@"));
+
+                // Also reached when the field exists but its value is not a quoted string.
+                return new Tuple<bool, string> (false, "Not authorised to retrieve " + field);
+
+            }
+            catch (Exception ex)
+            {
+                return new Tuple<bool, string> (false, ex.Message);
+            }
+        }
+        /// <summary>
+        /// Returns (true, image, "") or (false, null, exception message).
+        /// </summary>
+        public static Tuple<bool, Image, string> GetProfilePicture (string authKey)
+        {
+             string graphApiUrl = "https://graph.facebook.com/me/picture?access_token=" + authKey;
+            try
+            {
+                // facebook graph api redirects to real picture
+                Image image = WebAccessHelper.RetrieveImage (graphApiUrl);
+                return new Tuple<bool, Image, string> (true, image, "");
+            }
+            catch (Exception ex)
+            {
+                return new Tuple<bool, Image, string> (false, null, ex.Message);
+            }
+        }
+    }
+}
