@@ -2,7 +2,7 @@ using System;
 
 namespace Obrilia.Basics.ExtensionMethods
 {
-	public class MathExtension
+	public static class MathExtension
 	{
 		/// <summary>
 		/// Round a value to a certain number of significant figures
@@ -10,7 +10,7 @@ namespace Obrilia.Basics.ExtensionMethods
 		/// <param name="value">the value to round</param>
 		/// <param name="sigdigits">the number of sig figs to round to</param>
 		/// <returns>a rounded value, like 123.45 rounded to 2 sig figs is 120</returns>
-		public static double RoundToSigFigs(double value, int sigdigits)
+		public static double RoundToSigFigs(this double value, int sigdigits)
 		{
 			if (value == 0)
 				return value; // can't round zero, works in all cases
