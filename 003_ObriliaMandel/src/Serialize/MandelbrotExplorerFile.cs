@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Obrilia.Mandel.Engine;
 using Obrilia.Mandel.Engine.UserFractals;
 using Obrilia.Mandel.Engine.ColourMaps;
@@ -49,5 +50,54 @@ namespace Obrilia.Mandel.Serialize {
         /// </summary>
         [XmlElement]
         public ColourLayerList ColourScheme;
+
+        /// <summary>
+        /// [OPTIONAL] The version of Mandelbrot Explorer that wrote the raw data
+        /// </summary>
+        [XmlElement]
+        public String GeneratingVersion;
+
+        private static XmlSerializer ser = new XmlSerializer(typeof(MandelbrotExplorerFile));
+
+        /// <summary>
+        /// Writes this file as XML, replacing any file of that name
+        /// </summary>
+        public void SaveToFile(String filename) {
+            lock (ser) {
+                using (FileStream myFile = new FileStream(filename, FileMode.Create)) {
+                    ser.Serialize(myFile, this);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads a file written by SaveToFile; a file that is not of that form gives a
+        /// SerialisationException, as the legacy readers do.
+        /// </summary>
+        public static MandelbrotExplorerFile LoadFromFile(String filename) {
+            lock (ser) {
+                using (FileStream myFile = new FileStream(filename, FileMode.Open)) {
+                    try {
+                        return (MandelbrotExplorerFile)ser.Deserialize(myFile);
+                    }
+                    catch (InvalidOperationException e) {
+                        throw new SerialisationException(SerialisationExceptionCategory.XMLError, e.Message + " More precisely the following error was returned whilst loading the XML\r\n\r\n\t\t" + (e.InnerException == null ? "" : e.InnerException.Message));
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The XML serialiser of MandelbrotExplorerFile, for MandelbrotExplorerSerializer
+    /// </summary>
+    class MandelbrotExplorerFile_XML : MandelbrotExplorerSerializer {
+        public override void Save(String filename, MandelbrotExplorerFile fileToWrite) {
+            fileToWrite.SaveToFile(filename);
+        }
+
+        public static new MandelbrotExplorerFile ReadFromFile(String filename) {
+            return MandelbrotExplorerFile.LoadFromFile(filename);
+        }
     }
 }

@@ -4,7 +4,7 @@ namespace Obrilia.Mandel.Serialize {
   /// <summary>
   /// Implemented by serialised forms that can rebuild a Dwell from stored data.
   /// </summary>
-  public interface SerialisedDwell {
+  public partial interface SerialisedDwell {
     Dwell GetDwell();
   }
 }

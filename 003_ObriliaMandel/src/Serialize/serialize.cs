@@ -74,7 +74,10 @@ namespace Obrilia.Mandel.Serialize {
             InvalidData = new SerialisationExceptionCategory("The file contains invalid data. "),
             FileIOProblem = new SerialisationExceptionCategory("A File IO error occurred. "),
             MissingData = new SerialisationExceptionCategory(""),
-            IncorrectVersion = new SerialisationExceptionCategory("The file was written by an incompatible version of Mandelbrot Explorer. ");
+            IncorrectVersion = new SerialisationExceptionCategory("The file was written by an incompatible version of Mandelbrot Explorer. "),
+            IllegalFileType = new SerialisationExceptionCategory(""),
+            NotImplementedYet = new SerialisationExceptionCategory("This is not implemented yet. "),
+            InvalidRawDataForm = new SerialisationExceptionCategory("The raw data cannot be used. ");
 
         public readonly String Description;
 
@@ -93,8 +96,8 @@ namespace Obrilia.Mandel.Serialize {
     /// PROGRAMMERS - if you create your own Dwell model, these should be small (4 bytes) - consider using an integral iteration count with a fraction-
     /// alised amount if you need better resolution
     /// </summary>
-    [Serializable, XmlInclude(typeof(Dwells.Dwell32))]
-    public abstract class SerialisedDwell {
+    [XmlInclude(typeof(Dwells.Dwell32))]
+    public partial interface SerialisedDwell {
     }
     #endregion
 

@@ -10,7 +10,6 @@ using System.Drawing;
 using Obrilia.Mandel.Engine.CalcDraw;
 using Obrilia.Mandel.Engine.ColourMaps;
 using Obrilia.Mandel.Engine.UserFractals;
-using Obrilia.Mandel.Engine.UserRandomFunctions;
 using Obrilia.Mandel.Serialize;
 
 using Obrilia.Mandel.App.Enum;
@@ -473,7 +472,7 @@ namespace Obrilia.Mandel.Engine.Application
                 // is Idle and saving then shows.
                 if (this.engine.State != CalcDrawEngineState.Idle)
                 {
-                    return this.engine.State == CalcDrawEngineState.Uninitialised ? "Not Yet Initialised" : this.engine.State.ToString();
+                    return this.engine.State == CalcDrawEngineState.Empty ? "Not Yet Initialised" : this.engine.State.ToString();
                 }
                 else if (this.imageSave.IsBusy)
                 {
@@ -1330,18 +1329,18 @@ namespace Obrilia.Mandel.Engine.Application
         }
 
         /// <summary>
-        /// Exceptions from the load worker are thrown again on this thread, before the try below,
-        /// so they are not turned into error messages.
+        /// Exceptions from the load worker are thrown again on this thread, inside the try below,
+        /// so they become error messages as the file's own faults do.
         /// </summary>
         void fileLoadWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (e.Error != null) { throw e.Error; }
-            FileOpenArgs fileArgsUsed = (FileOpenArgs)((object[])e.Result)[0];
-            DeserialisedFile deserialisedFile = (DeserialisedFile)((object[])e.Result)[1];
-            
             // Wrapped in a try statement as the Deserialise file routines can throw a serialisation exception on loading if the file is not of the expected form
             try
             {
+                if (e.Error != null) { throw e.Error; }
+                FileOpenArgs fileArgsUsed = (FileOpenArgs)((object[])e.Result)[0];
+                DeserialisedFile deserialisedFile = (DeserialisedFile)((object[])e.Result)[1];
+
                 if (State == ApplicationState.LoadFirstFile)
                 {
 

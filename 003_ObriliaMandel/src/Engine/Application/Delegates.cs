@@ -1,5 +1,4 @@
 using System;
-using Obrilia.Mandel.Binary;
 
 namespace Obrilia.Mandel.Engine.Application
 {

@@ -7,3 +7,13 @@ namespace Obrilia.Mandel.Engine.CalcDraw
     /// </summary>
     delegate void CalcDrawEngineProgressUpdatedHandler(Object source, CalcDrawEngineProgressUpdatedEventArgs args);
 }
+
+namespace Obrilia.Mandel.Engine.CalcDraw
+{
+    /// <summary>
+    /// Carries no data; listeners read the engine's ProgressPercent.
+    /// </summary>
+    class CalcDrawEngineProgressUpdatedEventArgs : EventArgs
+    {
+    }
+}

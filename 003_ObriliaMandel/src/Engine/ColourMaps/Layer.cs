@@ -24,7 +24,6 @@ namespace Obrilia.Mandel.Engine.ColourMaps
         Dwell maxDwell;
 
         // Mutation events
-        internal delegate void LayerChangedHandler(Object o, LayerChangedEventArgs args);
         internal event LayerChangedHandler Changed;
         protected void OnChanged(LayerChangedEventArgs args)
         {

@@ -169,7 +169,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps
             {
                 ColourLayerList thisList = new ColourLayerList();
                 // The base layer is left out because it throws when asked to serialise itself.
-                thisList.AllLayers = new ColourLayer[LayerCount];
+                thisList.AllLayers = new Serialize.ColourLayer[LayerCount];
                 for (int i = 0; i < LayerCount; i++)
                 {
                     thisList.AllLayers[i] = layers[i].GetSerialisedLayer();

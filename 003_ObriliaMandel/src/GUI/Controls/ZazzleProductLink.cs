@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Media;
 using Obrilia.Mandel.App.Enum;
 using System.ComponentModel;
-using Obrilia.Utility;
 using System.Diagnostics;
 
 namespace Obrilia.Mandel.GUI.Controls

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Obrilia.Common;
 using Obrilia.Mandel;
 using Obrilia.Mandel.App;
 using Obrilia.Mandel.Engine;

@@ -8,14 +8,11 @@ using System.Windows.Forms;
 using Obrilia.Mandel.Engine;
 using Obrilia.Mandel.Engine.ColourMaps;
 using Obrilia.Mandel.Engine.Fractals;
-using Obrilia.Mandel.Engine.Supporting;
 using Obrilia.Mandel.Engine.Application;
 using Obrilia.Mandel.GUI.Controls;
 using Obrilia.Mandel.Properties;
-using Obrilia.Mandel.GUI.Controls.ColourSchemes;
 using Obrilia.Mandel.GUI.Controls.Layers;
 using Obrilia.Mandel.Engine.ColourMaps.Layers;
-using Obrilia.Mandel.Engine.Exceptions;
 
 namespace Obrilia.Mandel.GUI.Plugins
 {

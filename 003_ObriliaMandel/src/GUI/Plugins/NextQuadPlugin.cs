@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Obrilia.Mandel.Engine;
 using Obrilia.Mandel.Engine.ColourMaps;
 using Obrilia.Mandel.Engine.Fractals;
-using Obrilia.Mandel.Engine.Supporting;
-using Obrilia.Mandel.Engine.Exceptions;
 using Obrilia.Mandel.Engine.Application;
 using Obrilia.Mandel.GUI.Controls;
 

@@ -157,7 +157,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
            
         }
 
-        internal override ColourLayer GetSerialisedLayer()
+        internal override Serialize.ColourLayer GetSerialisedLayer()
         {
             AdjustHSLLayer3 returnValue = new AdjustHSLLayer3();
             returnValue.SetMinMaxDwell(this);

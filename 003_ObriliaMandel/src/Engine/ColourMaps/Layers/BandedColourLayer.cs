@@ -350,7 +350,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
         List<Point> bandStartFinish = new List<Point>();
 
 
-        internal override ColourLayer GetSerialisedLayer()
+        internal override Serialize.ColourLayer GetSerialisedLayer()
         {
             BandedColourLayer3 returnValue = new BandedColourLayer3();
             returnValue.SetMinMaxDwell(this);
@@ -359,7 +359,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
             for (int i = 0; i < this.BandCount; i++)
             {
                 returnValue.BandWidths[i] = bandSizes[i];
-                returnValue.BandColours[i] = ColourLayer.SerialiseColour(colors[i]);
+                returnValue.BandColours[i] = Serialize.ColourLayer.SerialiseColour(colors[i]);
             }
             return returnValue;
         }

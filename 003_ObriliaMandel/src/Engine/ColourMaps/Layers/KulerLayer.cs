@@ -274,7 +274,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
             returnValue.Colours = new string[this.colours.Length];
             for (int i = 0; i < this.colours.Length; i++)
             {
-                returnValue.Colours[i] = ColourLayer.SerialiseColour(colours[i]);
+                returnValue.Colours[i] = Serialize.ColourLayer.SerialiseColour(colours[i]);
             }
             return returnValue;
         }
