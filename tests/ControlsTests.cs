@@ -32,9 +32,11 @@ namespace Obrilia.Tests
             Assert.Equal(42, box.NumericValue);
             Assert.Equal(1, changes);
             box.Text = "-5";
-            Assert.Equal("42", box.Text);
+            Assert.Equal(42, box.NumericValue);
             box.Text = "1.5";
             Assert.Equal(42, box.NumericValue);
+            Raise(box, "OnLeave", EventArgs.Empty);
+            Assert.Equal("42", box.Text);
             Assert.Equal(1, changes);
             Assert.True(Key(box, '7'));
             Assert.False(Key(box, '-'));
@@ -59,10 +61,12 @@ namespace Obrilia.Tests
             Assert.Equal(1, changes);
             box.Text = "";
             Assert.Equal(1234567, box.NumericValue);
+            box.Text = "1,2";
+            Assert.Equal(12, box.NumericValue);
             box.AllowNull = true;
             box.Text = "";
             Assert.Equal(0, box.NumericValue);
-            Assert.Equal(2, changes);
+            Assert.Equal(3, changes);
         }
 
         private class ChoosingDialog : ColorDialog

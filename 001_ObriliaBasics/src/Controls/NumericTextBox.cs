@@ -6,9 +6,10 @@ namespace Obrilia.Basics.Controls
 {
 	/// <summary>
 	/// A TextBox that holds a number of one type.  Keys that cannot belong to a number of that type
-	///		are refused, and text that does not read as one is put back to the last good value when the
-	///		box is left (or at once when the text is set from code).  NumericValueChanged is raised
-	///		whenever the value changes, whether typed or set from code.
+	///		are refused, text that reads as one sets the value, and text that does not is put back to
+	///		the last good value when the box is left (text set from code, such as a note in a disabled
+	///		box, is shown as it is).  NumericValueChanged is raised whenever the value changes, whether
+	///		typed or set from code.
 	/// </summary>
 	public class NumericTextBox : TextBox
 	{
@@ -151,11 +152,6 @@ namespace Obrilia.Basics.Controls
 			else if (AllowNull && Text == "")
 			{
 				setValue(0);
-			}
-			else if (!Focused)
-			{
-				// Text set from code must be a number of this type
-				setText();
 			}
 		}
 

@@ -59,6 +59,9 @@ namespace Obrilia.Mandel.Properties
         internal static Bitmap plugin_NextArrow { get { return placeholder(); } }
         internal static Bitmap plugin_Random { get { return placeholder(); } }
         internal static Bitmap plugin_facebook { get { return placeholder(); } }
+        internal static Bitmap plugin_Folder { get { return placeholder(); } }
+        internal static Bitmap plugin_CurrentDisplay { get { return placeholder(); } }
+        internal static Bitmap plugin_Zoom { get { return placeholder(); } }
         internal static Bitmap tlb_Back { get { return placeholder(); } }
     }
 }

@@ -196,7 +196,7 @@ namespace Obrilia.Mandel.GUI.Controls.Layers
         private void layer_Changed(object source, LayerChangedEventArgs args)
         {
             // A new minimum dwell only changes the labels, so the band slots are not rebuilt.
-            if (args.Reason == LayerChangedReason.MinimumDwellChanged) refreshMinMaxDwellControls();
+            if (args.Reason == LayerChangedReason.MinDwellChanged) refreshMinMaxDwellControls();
             if (args.Reason == LayerChangedReason.DetailChanged) refreshBandControls();
         }
 

@@ -26,7 +26,7 @@ namespace Obrilia.Mandel.GUI.Controls.UserFractals
             BoundFractalChanged += new EventHandler(JuliaControl_BoundFractalChanged);
             // Attached only after the initial "Off" is set, so that assignment does not build a
             // fractal from the controls.
-            cboSmoothing.TextChanged += new EventHandler(cboSmoothing_TextChanged);
+            cboSmoothing.SelectedIndexChanged += new EventHandler(cboSmoothing_TextChanged);
             this.BoundFractal = new Engine.UserFractals.Julia(-1.25, 0, App.Enum.AutoDwellSettings.Default, false);
         }
 

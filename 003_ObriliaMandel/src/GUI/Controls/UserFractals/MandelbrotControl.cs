@@ -29,8 +29,8 @@ namespace Obrilia.Mandel.GUI.Controls.UserFractals
 
             // Attached only after both combo boxes are set to "Off", so those initial assignments
             // do not rebuild the fractal.
-            cboSmoothing.TextChanged += new EventHandler(smoothingComboBoxes_TextChanged);
-            cboAntiAlias.TextChanged += new EventHandler(smoothingComboBoxes_TextChanged);
+            cboSmoothing.SelectedIndexChanged += new EventHandler(smoothingComboBoxes_TextChanged);
+            cboAntiAlias.SelectedIndexChanged += new EventHandler(smoothingComboBoxes_TextChanged);
             this.BoundFractal = new Engine.UserFractals.Mandelbrot(AutoDwellSettings.Default, 1, false);
         }
 
