@@ -9,6 +9,22 @@ namespace Obrilia.Tests
     /// </summary>
     internal static class Modal
     {
+        /// <summary>
+        /// Types the file's name into the next file dialog and presses its Open or Save button
+        /// </summary>
+        internal static void ChooseFile(string file)
+        {
+            Answer(DialogResult.None, form =>
+            {
+                form.Controls.OfType<ComboBox>().First(box => box.DropDownStyle != ComboBoxStyle.DropDownList).Text = file;
+                ((Button)form.AcceptButton).PerformClick();
+            });
+        }
+
+        /// <summary>
+        /// Acts on the next modal window, then closes it with the result (None leaves it to the
+        /// action)
+        /// </summary>
         internal static void Answer(DialogResult result, Action<Form> act = null)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
@@ -19,7 +35,7 @@ namespace Obrilia.Tests
                 if (form == null) return;
                 timer.Stop();
                 act?.Invoke(form);
-                form.DialogResult = result;
+                if (result != DialogResult.None) form.DialogResult = result;
             };
             timer.Start();
         }

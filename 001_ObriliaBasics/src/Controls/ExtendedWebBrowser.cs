@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -35,7 +34,6 @@ namespace Obrilia.Basics.Controls
 	/// </summary>
 	public class ExtendedWebBrowser : WebBrowser
 	{
-		private bool silent;
 		private AxHost.ConnectionPointCookie cookie;
 
 		public event WebBrowserNavigateErrorEventHandler NavigateError;
@@ -46,30 +44,17 @@ namespace Obrilia.Basics.Controls
 		}
 
 		/// <summary>
-		/// Kept here and handed to the browser's object whenever there is one
+		/// The browser's own Silent flag, which ScriptErrorsSuppressed sets: no dialog boxes
 		/// </summary>
 		public bool Silent
 		{
-			get { return silent; }
-			set
-			{
-				silent = value;
-				applySilent();
-			}
-		}
-
-		private void applySilent()
-		{
-			if (ActiveXInstance != null)
-			{
-				ActiveXInstance.GetType().InvokeMember("Silent", BindingFlags.SetProperty, null, ActiveXInstance, new object[] { silent });
-			}
+			get { return ScriptErrorsSuppressed; }
+			set { ScriptErrorsSuppressed = value; }
 		}
 
 		protected override void CreateSink()
 		{
 			base.CreateSink();
-			applySilent();
 			if (ActiveXInstance != null)
 			{
 				cookie = new AxHost.ConnectionPointCookie(ActiveXInstance, new EventSink(this), typeof(DWebBrowserEvents2));

@@ -71,7 +71,7 @@ namespace Obrilia.Basics.Controls
 			dropDown.Items.Add(host);
 			DropDownWidth = 120;
 			MaxDropDownItems = 8;
-			SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+			SetStyle(ControlStyles.ResizeRedraw, true);
 		}
 
 		public ListBox.ObjectCollection Items

@@ -23,6 +23,16 @@ namespace Obrilia.Mandel.Properties
             get { return (double)this["MaximumMagnification"]; }
         }
 
+        /// <summary>
+        /// The id of the Facebook application that signs the user in; a placeholder here, like the
+        /// program's other keys.
+        /// </summary>
+        [ApplicationScopedSetting, DefaultSettingValue("YOUR_FACEBOOK_APP_ID")]
+        public string FacebookApplicationId
+        {
+            get { return (string)this["FacebookApplicationId"]; }
+        }
+
         [ApplicationScopedSetting, DefaultSettingValue("48")]
         public int KeepUploadedImagesHours
         {

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Configuration;
 
 namespace Obrilia.Mandel.App.Settings
@@ -5,7 +6,7 @@ namespace Obrilia.Mandel.App.Settings
     /// <summary>
     /// The user's preferences, kept between runs. Besides the properties, a setting can be read
     /// by its name through the indexer (as ClickActions does), and PropertyChanged tells of each
-    /// change.
+    /// change. The Options form shows the browsable ones; the rest have their own pages there.
     /// </summary>
     internal sealed class Preferences : ApplicationSettingsBase
     {
@@ -37,14 +38,14 @@ namespace Obrilia.Mandel.App.Settings
             set { this["DefaultImageSize"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        [UserScopedSetting, Browsable(false), DefaultSettingValue("")]
         public string FacebookAuthKey
         {
             get { return (string)this["FacebookAuthKey"]; }
             set { this["FacebookAuthKey"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("A fractal image from Mandelbrot Explorer")]
+        [UserScopedSetting, DefaultSettingValue("{FractalName} at a magnification of {Magn}, calculated in {CalcTime}")]
         public string FacebookUploadCaption
         {
             get { return (string)this["FacebookUploadCaption"]; }
@@ -72,7 +73,7 @@ namespace Obrilia.Mandel.App.Settings
             set { this["MultiProc_On"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("CurrentDisplayPlugin.NextQuadPlugin.ChangeFractalPlugin.AddLayerPlugin.NextColourMapPlugin.RandomExplorePlugin.ZoomPlugin.FacebookPlugin")]
+        [UserScopedSetting, Browsable(false), DefaultSettingValue("CurrentDisplayPlugin.NextQuadPlugin.ChangeFractalPlugin.AddLayerPlugin.NextColourMapPlugin.RandomExplorePlugin.ZoomPlugin.FacebookPlugin")]
         public string PluginFavourites
         {
             get { return (string)this["PluginFavourites"]; }
@@ -93,7 +94,7 @@ namespace Obrilia.Mandel.App.Settings
             set { this["RandomMinPercent"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("com")]
+        [UserScopedSetting, Browsable(false), DefaultSettingValue("com")]
         public string ZazzleTLD
         {
             get { return (string)this["ZazzleTLD"]; }

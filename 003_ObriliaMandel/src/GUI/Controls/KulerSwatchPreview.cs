@@ -15,7 +15,7 @@ namespace Obrilia.Mandel.GUI.Controls
 
         public KulerSwatchPreview()
         {
-            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.ResizeRedraw, true);
         }
 
         internal void SetTheme(ColourTheme theme)
@@ -62,7 +62,7 @@ namespace Obrilia.Mandel.GUI.Controls
 
         public KulerThemeSummary()
         {
-            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.ResizeRedraw, true);
             Cursor = Cursors.Hand;
         }
 
