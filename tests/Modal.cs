@@ -22,6 +22,15 @@ namespace Obrilia.Tests
         }
 
         /// <summary>
+        /// The message of a message box (Mono draws it rather than putting it in a label)
+        /// </summary>
+        internal static string Message(Form box)
+        {
+            var field = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            return field == null ? null : (string)field.GetValue(box);
+        }
+
+        /// <summary>
         /// Acts on the next modal window, then closes it with the result (None leaves it to the
         /// action)
         /// </summary>

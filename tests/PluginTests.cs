@@ -223,9 +223,14 @@ namespace Obrilia.Tests
             Run((engine, panel) =>
             {
                 string folder = TempFolder();
-                engine.SetNextQuad(engine.CurrentQuad.FromNewMid(-0.75, 0.1).FromZoomedMag(100));
-                engine.DrawNext();
-                Idle(engine);
+                // A series zooms out from the display to the whole fractal, so each starts zoomed in
+                Action zoomIn = () =>
+                {
+                    engine.SetNextQuad(engine.CurrentFractal.getMasterQuad(120).FromNewMid(-0.75, 0.1).FromZoomedMag(100));
+                    engine.DrawNext();
+                    Idle(engine);
+                };
+                zoomIn();
                 ControlPanelPlugin plugin = Choose(panel, "Zoom Series");
                 Get<TextBox>(plugin, "tbxFolder").Text = folder;
                 Get<NumericTextBox>(plugin, "ntbxNumberImages").NumericValue = 2;
@@ -234,6 +239,7 @@ namespace Obrilia.Tests
                 Assert.Equal(new[] { "zoom00001.mbx", "zoom00001.png", "zoom00002.mbx", "zoom00002.png" },
                     Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
 
+                zoomIn();
                 Get<NumericTextBox>(plugin, "ntbxNumberImages").NumericValue = 50;
                 Click(plugin, "btnGo");
                 Click(plugin, "btnCancel");

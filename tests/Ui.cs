@@ -56,7 +56,7 @@ namespace Obrilia.Tests
         /// <summary>
         /// Pumps the window thread's messages until the condition holds
         /// </summary>
-        internal static void Until(Func<bool> done, int seconds = 120)
+        internal static void Until(Func<bool> done, int seconds = 60)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             while (!done())

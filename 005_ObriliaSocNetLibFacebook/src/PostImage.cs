@@ -54,7 +54,7 @@ namespace Obrilia.SocNetLib.Facebook
         {
             if (IsBusy) throw new ApplicationException ("Cannot upload two images to facebook at the same time");
             IsBusy = true;
-            WebPostRequest fbPostRequest = new WebPostRequest ("https://graph.facebook.com/me/photos");
+            WebPostRequest fbPostRequest = new WebPostRequest (Properties.Settings.Default.GraphUrl + "/me/photos");
             fbPostRequest.Add ("access_token", authToken);
             // 0 means no downscaling. The longest side becomes the limit, so the size test below
             // is false.

@@ -19,7 +19,7 @@ namespace Obrilia.SocNetLib.Facebook
 
             try
             {
-                WebPostRequest wpr = new WebPostRequest ("https://graph.facebook.com/me/feed");    // Post Action   
+                WebPostRequest wpr = new WebPostRequest (Properties.Settings.Default.GraphUrl + "/me/feed");    // Post Action   
                 wpr.Add ("access_token", authToken);
                 wpr.Add ("link", url);
                 if (thumbPictureUrl != "") wpr.Add ("picture", thumbPictureUrl);

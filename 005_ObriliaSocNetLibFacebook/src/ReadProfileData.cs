@@ -10,7 +10,7 @@ namespace Obrilia.SocNetLib.Facebook
         // returns success, field value or error message
         public static Tuple<bool, string> GetProfileField (string authKey, string field)
         {
-            string graphApiUrl = "https://graph.facebook.com/me?access_token=" + authKey + "&fields=" + field;
+            string graphApiUrl = Properties.Settings.Default.GraphUrl + "/me?access_token=" + authKey + "&fields=" + field;
             try
             {
                 string page = WebAccessHelper.GetWebPage (graphApiUrl, true, true);
@@ -39,7 +39,7 @@ namespace Obrilia.SocNetLib.Facebook
         /// </summary>
         public static Tuple<bool, Image, string> GetProfilePicture (string authKey)
         {
-             string graphApiUrl = "https://graph.facebook.com/me/picture?access_token=" + authKey;
+             string graphApiUrl = Properties.Settings.Default.GraphUrl + "/me/picture?access_token=" + authKey;
             try
             {
                 // facebook graph api redirects to real picture

@@ -21,13 +21,13 @@ namespace Obrilia.Kuler.Search
 		/// </summary>
 		object lockObject = new object();
         
-        static string baseUrl = "http://kuler-api.adobe.com/rss";
+        static string baseUrl { get { return Properties.Settings.Default.KulerBaseUrl; } }
         static string key = "YOUR_KULER_API_KEY";
         /// <summary>
         /// Query prefixes; callers append the list type or search term after them.
         /// </summary>
-        static string getUrl = baseUrl + "/get.cfm?key=" + key + "&listtype=";
-        static string searchUrl = baseUrl +"/search.cfm?key=" + key + "&searchQuery=";
+        static string getUrl { get { return baseUrl + "/get.cfm?key=" + key + "&listtype="; } }
+        static string searchUrl { get { return baseUrl +"/search.cfm?key=" + key + "&searchQuery="; } }
 
         System.Xml.Serialization.XmlSerializer ser;
 

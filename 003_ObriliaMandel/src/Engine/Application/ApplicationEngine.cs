@@ -2029,7 +2029,7 @@ namespace Obrilia.Mandel.Engine.Application
                 String isValidKey = "";
                 try
                 {
-                    isValidKey = WebAccessHelper.GetWebPage("https://graph.facebook.com/v2.8/me/permissions?access_token=" + key, true, true);
+                    isValidKey = WebAccessHelper.GetWebPage(Obrilia.SocNetLib.Facebook.Properties.Settings.Default.GraphUrl + "/v2.8/me/permissions?access_token=" + key, true, true);
                 }
                 catch (Exception)
                 {

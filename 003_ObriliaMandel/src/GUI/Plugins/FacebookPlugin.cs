@@ -28,13 +28,16 @@ namespace Obrilia.Mandel.GUI.Plugins
 		{
 			InitializeComponent();
 
+			// The worker is set up first, as the binding below may fill the label at once.
+			facebookDetailsWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(facebookDetailsWorker_RunWorkerCompleted);
+			facebookDetailsWorker.DoWork += new DoWorkEventHandler(facebookDetailsWorker_DoWork);
+
 			// The label mirrors the stored auth key and updates as the setting changes. Its
 			// TextChanged event drives the details refresh and the upload availability.
 			lblAuthToken.DataBindings.Add("Text", App.Settings.Preferences.Default, "FacebookAuthKey", true, DataSourceUpdateMode.OnPropertyChanged);
+			// Mono's binding does not follow the settings' PropertyChanged, so it is read again here.
+			App.Settings.Preferences.Default.PropertyChanged += (o, args) => { if (args.PropertyName == "FacebookAuthKey") lblAuthToken.DataBindings[0].ReadValue(); };
 			cboResize.Text = "never";
-
-			facebookDetailsWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(facebookDetailsWorker_RunWorkerCompleted);
-			facebookDetailsWorker.DoWork += new DoWorkEventHandler(facebookDetailsWorker_DoWork);
 		}
 
 		/// <summary>

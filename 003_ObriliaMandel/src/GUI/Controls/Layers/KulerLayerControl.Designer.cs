@@ -87,7 +87,7 @@ namespace Obrilia.Mandel.GUI.Controls.Layers
          // 
          // btnEdit
          // 
-         this.btnEdit.Enabled = false;
+         this.btnEdit.Enabled = true;
          this.btnEdit.Location = new System.Drawing.Point(107, 58);
          this.btnEdit.Name = "btnEdit";
          this.btnEdit.Size = new System.Drawing.Size(90, 24);
