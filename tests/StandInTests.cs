@@ -97,6 +97,14 @@ namespace Obrilia.Tests
                     Assert.NotNull(chosen);
                     Assert.Equal(chosen.Name, layer.ThemeName);
                     Assert.Equal(chosen.Swatches.Select(s => s.Colour), layer.Colours);
+
+                    Modal.Answer(DialogResult.None, form =>
+                    {
+                        Invoke(Get<KulerThemeSummary[]>(form, "summaryControls")[0], "OnClick", EventArgs.Empty);
+                        Click(form, "btnCancel");
+                    });
+                    Click(editor, "btnEdit");
+                    Assert.Equal(chosen.Name, layer.ThemeName);
                     window.Close();
                 });
             }
