@@ -440,7 +440,7 @@ namespace Obrilia.Mandel.App
             this.AllowDrop = true;
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(900, 640);
+            this.ClientSize = new Size(840, 600);
             this.Controls.Add(this.panelPicture);
             this.Controls.Add(this.controlPanel1);
             this.Controls.Add(this.toolStripModes);

@@ -6,10 +6,7 @@ namespace Obrilia.Mandel.Engine.CalcDraw
     /// Handlers receive the engine as source.
     /// </summary>
     delegate void CalcDrawEngineProgressUpdatedHandler(Object source, CalcDrawEngineProgressUpdatedEventArgs args);
-}
 
-namespace Obrilia.Mandel.Engine.CalcDraw
-{
     /// <summary>
     /// Carries no data; listeners read the engine's ProgressPercent.
     /// </summary>
