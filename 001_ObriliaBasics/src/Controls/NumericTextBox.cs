@@ -111,14 +111,25 @@ namespace Obrilia.Basics.Controls
 		}
 
 		/// <summary>
+		/// What text of this box's type may hold
+		/// </summary>
+		private NumberStyles styles
+		{
+			get
+			{
+				NumberStyles styles = AllowCommas ? NumberStyles.AllowThousands : NumberStyles.None;
+				if (TextBoxType != NumericTextBoxType.WholeNumber) styles |= NumberStyles.AllowLeadingSign;
+				if (TextBoxType == NumericTextBoxType.Double || TextBoxType == NumericTextBoxType.Decimal) styles |= NumberStyles.AllowDecimalPoint;
+				if (TextBoxType == NumericTextBoxType.Double) styles |= NumberStyles.AllowExponent;
+				return styles;
+			}
+		}
+
+		/// <summary>
 		/// Reads text as a number of this box's type
 		/// </summary>
 		private bool TryParse(string text, out double value)
 		{
-			NumberStyles styles = AllowCommas ? NumberStyles.AllowThousands : NumberStyles.None;
-			if (TextBoxType != NumericTextBoxType.WholeNumber) styles |= NumberStyles.AllowLeadingSign;
-			if (TextBoxType == NumericTextBoxType.Double || TextBoxType == NumericTextBoxType.Decimal) styles |= NumberStyles.AllowDecimalPoint;
-			if (TextBoxType == NumericTextBoxType.Double) styles |= NumberStyles.AllowExponent;
 			if (!double.TryParse(text, styles, CultureInfo.CurrentCulture, out value)) return false;
 			if (TextBoxType == NumericTextBoxType.Integer || TextBoxType == NumericTextBoxType.WholeNumber)
 			{
@@ -127,16 +138,19 @@ namespace Obrilia.Basics.Controls
 			return true;
 		}
 
+		/// <summary>
+		/// Refuses a key that no number of this box's type can hold
+		/// </summary>
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
 			NumberFormatInfo info = NumberFormatInfo.CurrentInfo;
+			NumberStyles allowed = styles;
 			string c = e.KeyChar.ToString();
-			bool allowed = char.IsControl(e.KeyChar) || char.IsDigit(e.KeyChar)
-				|| (AllowCommas && c == info.NumberGroupSeparator)
-				|| (TextBoxType != NumericTextBoxType.WholeNumber && (c == info.NegativeSign || c == info.PositiveSign))
-				|| ((TextBoxType == NumericTextBoxType.Double || TextBoxType == NumericTextBoxType.Decimal) && c == info.NumberDecimalSeparator)
-				|| (TextBoxType == NumericTextBoxType.Double && (c == "e" || c == "E"));
-			e.Handled = !allowed;
+			e.Handled = !(char.IsControl(e.KeyChar) || char.IsDigit(e.KeyChar)
+				|| ((allowed & NumberStyles.AllowThousands) != 0 && c == info.NumberGroupSeparator)
+				|| ((allowed & NumberStyles.AllowLeadingSign) != 0 && (c == info.NegativeSign || c == info.PositiveSign))
+				|| ((allowed & NumberStyles.AllowDecimalPoint) != 0 && c == info.NumberDecimalSeparator)
+				|| ((allowed & NumberStyles.AllowExponent) != 0 && (c == "e" || c == "E")));
 			base.OnKeyPress(e);
 		}
 
