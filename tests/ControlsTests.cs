@@ -25,48 +25,54 @@ namespace Obrilia.Tests
         [Fact]
         public void NumericTextBoxTakesOnlyNumbersOfItsType()
         {
-            var box = new NumericTextBox { TextBoxType = NumericTextBox.NumericTextBoxType.WholeNumber };
-            int changes = 0;
-            box.NumericValueChanged += (s, e) => changes++;
-            box.Text = "42";
-            Assert.Equal(42, box.NumericValue);
-            Assert.Equal(1, changes);
-            box.Text = "-5";
-            Assert.Equal(42, box.NumericValue);
-            box.Text = "1.5";
-            Assert.Equal(42, box.NumericValue);
-            Raise(box, "OnLeave", EventArgs.Empty);
-            Assert.Equal("42", box.Text);
-            Assert.Equal(1, changes);
-            Assert.True(Key(box, '7'));
-            Assert.False(Key(box, '-'));
-            Assert.False(Key(box, '.'));
-            Assert.False(Key(box, 'x'));
+            Ui.Run(() =>
+            {
+                var box = new NumericTextBox { TextBoxType = NumericTextBox.NumericTextBoxType.WholeNumber };
+                int changes = 0;
+                box.NumericValueChanged += (s, e) => changes++;
+                box.Text = "42";
+                Assert.Equal(42, box.NumericValue);
+                Assert.Equal(1, changes);
+                box.Text = "-5";
+                Assert.Equal(42, box.NumericValue);
+                box.Text = "1.5";
+                Assert.Equal(42, box.NumericValue);
+                Raise(box, "OnLeave", EventArgs.Empty);
+                Assert.Equal("42", box.Text);
+                Assert.Equal(1, changes);
+                Assert.True(Key(box, '7'));
+                Assert.False(Key(box, '-'));
+                Assert.False(Key(box, '.'));
+                Assert.False(Key(box, 'x'));
 
-            box.TextBoxType = NumericTextBox.NumericTextBoxType.Double;
-            Assert.True(Key(box, 'e'));
-            box.Text = "-1.5e-3";
-            Assert.Equal(-0.0015, box.NumericValue);
-            Assert.Equal(2, changes);
+                box.TextBoxType = NumericTextBox.NumericTextBoxType.Double;
+                Assert.True(Key(box, 'e'));
+                box.Text = "-1.5e-3";
+                Assert.Equal(-0.0015, box.NumericValue);
+                Assert.Equal(2, changes);
+            });
         }
 
         [Fact]
         public void NumericTextBoxValueFromCodeShowsAndRaisesAndEmptyNeedsAllowNull()
         {
-            var box = new NumericTextBox { TextBoxType = NumericTextBox.NumericTextBoxType.AllowIntegers, AllowCommas = true };
-            int changes = 0;
-            box.NumericValueChanged += (s, e) => changes++;
-            box.NumericValue = 1234567;
-            Assert.Equal(1234567.ToString("#,##0"), box.Text);
-            Assert.Equal(1, changes);
-            box.Text = "";
-            Assert.Equal(1234567, box.NumericValue);
-            box.Text = "1,2";
-            Assert.Equal(12, box.NumericValue);
-            box.AllowNull = true;
-            box.Text = "";
-            Assert.Equal(0, box.NumericValue);
-            Assert.Equal(3, changes);
+            Ui.Run(() =>
+            {
+                var box = new NumericTextBox { TextBoxType = NumericTextBox.NumericTextBoxType.AllowIntegers, AllowCommas = true };
+                int changes = 0;
+                box.NumericValueChanged += (s, e) => changes++;
+                box.NumericValue = 1234567;
+                Assert.Equal(1234567.ToString("#,##0"), box.Text);
+                Assert.Equal(1, changes);
+                box.Text = "";
+                Assert.Equal(1234567, box.NumericValue);
+                box.Text = "1,2";
+                Assert.Equal(12, box.NumericValue);
+                box.AllowNull = true;
+                box.Text = "";
+                Assert.Equal(0, box.NumericValue);
+                Assert.Equal(3, changes);
+            });
         }
 
         private class ChoosingDialog : ColorDialog
@@ -84,38 +90,44 @@ namespace Obrilia.Tests
         [Fact]
         public void ColorPanelOpensItsDialogUnlessReadOnly()
         {
-            var dialog = new ChoosingDialog();
-            var panel = new ColorPanel { DialogBox = dialog, IsReadOnly = true };
-            int changes = 0;
-            panel.ColorValueChanged += (o, a) => changes++;
-            Raise(panel, "OnClick", EventArgs.Empty);
-            Assert.Equal(0, dialog.Shown);
-            Assert.Equal(Color.Empty, panel.ColorValue);
+            Ui.Run(() =>
+            {
+                var dialog = new ChoosingDialog();
+                var panel = new ColorPanel { DialogBox = dialog, IsReadOnly = true };
+                int changes = 0;
+                panel.ColorValueChanged += (o, a) => changes++;
+                Raise(panel, "OnClick", EventArgs.Empty);
+                Assert.Equal(0, dialog.Shown);
+                Assert.Equal(Color.Empty, panel.ColorValue);
 
-            panel.IsReadOnly = false;
-            Raise(panel, "OnClick", EventArgs.Empty);
-            Assert.Equal(1, dialog.Shown);
-            Assert.Equal(Color.Teal, panel.ColorValue);
-            Assert.Equal(1, changes);
-            panel.ColorValue = Color.Red;
-            Assert.Equal(2, changes);
+                panel.IsReadOnly = false;
+                Raise(panel, "OnClick", EventArgs.Empty);
+                Assert.Equal(1, dialog.Shown);
+                Assert.Equal(Color.Teal, panel.ColorValue);
+                Assert.Equal(1, changes);
+                panel.ColorValue = Color.Red;
+                Assert.Equal(2, changes);
+            });
         }
 
         [Fact]
         public void PictureComboBoxRaisesSelectionChangesOnlyForANewItem()
         {
-            var combo = new PictureComboBox();
-            combo.Items.Add(new PictureComboBoxItem("a", new Bitmap(16, 16), 0));
-            combo.Items.Add(new PictureComboBoxItem("b", null, 16));
-            int changes = 0, clicks = 0;
-            combo.SelectedIndexChanged += (s, e) => changes++;
-            combo.ButtonClick += (s, e) => clicks++;
-            combo.SelectedIndex = 1;
-            combo.SelectedIndex = 1;
-            Assert.Equal(1, changes);
-            Assert.Throws<ArgumentOutOfRangeException>(() => combo.SelectedIndex = 2);
-            Raise(combo, "OnClick", EventArgs.Empty);
-            Assert.Equal(1, clicks);
+            Ui.Run(() =>
+            {
+                var combo = new PictureComboBox();
+                combo.Items.Add(new PictureComboBoxItem("a", new Bitmap(16, 16), 0));
+                combo.Items.Add(new PictureComboBoxItem("b", null, 16));
+                int changes = 0, clicks = 0;
+                combo.SelectedIndexChanged += (s, e) => changes++;
+                combo.ButtonClick += (s, e) => clicks++;
+                combo.SelectedIndex = 1;
+                combo.SelectedIndex = 1;
+                Assert.Equal(1, changes);
+                Assert.Throws<ArgumentOutOfRangeException>(() => combo.SelectedIndex = 2);
+                Raise(combo, "OnClick", EventArgs.Empty);
+                Assert.Equal(1, clicks);
+            });
         }
     }
 }
