@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -204,8 +205,14 @@ namespace Obrilia.Tests
                             item.Checked = item.Text == "Timing Information" || item.Text == "Zoom Series";
                         Click(form, "btnOK");
                     });
+                    Func<string[]> others = () => Preferences.Default.Properties.Cast<SettingsProperty>()
+                        .Where(p => p.Name != "PluginFavourites").Select(p => p.Name + "=" + Preferences.Default[p.Name]).OrderBy(s => s).ToArray();
+                    string[] before = others();
                     Click(gui, "optionsToolStripMenuItem");
+                    // What was saved is what a new start reads: the favourites, and the rest as they were
+                    Preferences.Default.Reload();
                     Assert.Equal("TimingsPlugin.ZoomPlugin", Preferences.Default.PluginFavourites);
+                    Assert.Equal(before, others());
                     Assert.Equal(2, buttons());
                 });
             }

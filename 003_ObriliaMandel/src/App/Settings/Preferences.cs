@@ -17,6 +17,19 @@ namespace Obrilia.Mandel.App.Settings
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono writes a setting that is still at its default as an empty value, which loads back
+        /// empty; each value is set to itself first, so that all are written as they stand.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsPropertyValue value in PropertyValues)
+            {
+                value.PropertyValue = value.PropertyValue;
+            }
+            base.Save();
+        }
+
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool AutoStartFileDrag
         {
