@@ -10,6 +10,7 @@ using Obrilia.Kuler;
 using Obrilia.Kuler.Search;
 using Obrilia.Mandel.App.Settings;
 using Obrilia.Mandel.Engine.Application;
+using Obrilia.Mandel.Engine.ColourMaps;
 using Obrilia.Mandel.Engine.ColourMaps.Layers;
 using Obrilia.Mandel.GUI;
 using Obrilia.Mandel.GUI.Controls;
@@ -154,7 +155,16 @@ namespace Obrilia.Tests
                 var picture = (Bitmap)Get<Label>(plugin, "lblUserPicture").Image;
                 Assert.Equal(ColorTranslator.FromHtml("#3366CC").ToArgb(), picture.GetPixel(10, 10).ToArgb());
 
-                Get<TextBox>(plugin, "tbxCaption").Text = "A Mandelbrot of my own";
+                // A repaint in new colours keeps the caption made for the image before it
+                TextBox caption = Get<TextBox>(plugin, "tbxCaption");
+                string derived = caption.Text;
+                Assert.NotEqual("n/a", derived);
+                ((LayeredColourMap)engine.NextColourMap).AddLayer(new SingleColourLayer());
+                engine.DrawNext();
+                Idle(engine);
+                Assert.Equal(derived, caption.Text);
+
+                caption.Text = "A Mandelbrot of my own";
                 Click(plugin, "btnUpload");
                 Assert.Equal(ApplicationState.FacebookUpload, engine.State);
                 Idle(engine);

@@ -192,9 +192,9 @@ namespace Obrilia.Mandel.GUI.Plugins
 					tbxCaption.Enabled = true;
 
 					// The caption is overwritten only when the derived text has changed since the
-					// last refresh. Without this check, any user edit would be lost on every state
-					// change.
-					if (deriveMessage() != lastAutoCaption)
+					// last refresh, or when it shows "n/a" from a time when upload was not possible.
+					// Without this check, any user edit would be lost on every state change.
+					if (deriveMessage() != lastAutoCaption || tbxCaption.Text == "n/a")
 					{
 						tbxCaption.Text = deriveMessage();
 					}
