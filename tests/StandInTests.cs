@@ -204,6 +204,7 @@ namespace Obrilia.Tests
                 Assert.Equal("", PostText.PostLink("TESTTOKEN-ALICE", "http://fractals.example/1", "", "A fractal", "", "", "Look"));
                 Assert.Equal("http://fractals.example/1", graph.FeedPosts.Single()["link"]);
                 Assert.Null(graph.FeedPosts.Single()["caption"]);
+                Assert.Equal("Error", PostText.PostLink("NOT-A-TOKEN", "http://fractals.example/2", "", "", "", "", ""));
 
                 var poster = new PostImage();
                 bool done = false;

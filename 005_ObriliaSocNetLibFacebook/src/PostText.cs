@@ -8,9 +8,10 @@ namespace Obrilia.SocNetLib.Facebook
     public class PostText
     {
         /// <summary>
-        /// Returns "" on success. On an HTTP error status it returns the response body, or the
-        /// exception message if the body can't be read. Otherwise it returns the WebExceptionStatus
-        /// name. Optional arguments that are "" are not sent, while authToken and url always are.
+        /// Returns "" on success. A failure once the request is sent, such as an HTTP error
+        /// status, returns "Error" (WebPostRequest.GetResponse's answer). Otherwise it returns the
+        /// WebExceptionStatus name. Optional arguments that are "" are not sent, while authToken
+        /// and url always are.
         /// </summary>
         public static string PostLink (string authToken, string url, string thumbPictureUrl, string name, string caption, string description, string message)
         {
@@ -27,7 +28,7 @@ namespace Obrilia.SocNetLib.Facebook
                 if (caption != "") wpr.Add ("caption", caption);
                 if (description != "") wpr.Add ("description", description);
                 if (message != "") wpr.Add ("message", message);
-                wpr.GetResponse ();
+                if (wpr.GetResponse () == "Error") return "Error";
                 return "";                                                  // If successful
             }
             catch (WebException ex)
