@@ -15,7 +15,9 @@ using Obrilia.Mandel.GUI.Controls;
 using Obrilia.Mandel.GUI.Controls.Layers;
 using Obrilia.Mandel.GUI.Controls.UserFractals;
 using Obrilia.Mandel.GUI.Plugins;
+using Obrilia.Mandel.Serialize;
 using Xunit;
+using Quadrilateral = Obrilia.Mandel.Engine.Quadrilateral;
 using static Obrilia.Tests.EngineTests;
 using static Obrilia.Tests.Peek;
 using UserJulia = Obrilia.Mandel.Engine.UserFractals.Julia;
@@ -187,25 +189,54 @@ namespace Obrilia.Tests
             {
                 ControlPanelPlugin plugin = Choose(panel, "Random Explorer");
                 var mode = Get<ComboBox>(plugin, "cboStopMode");
-                double magnification = engine.CurrentQuad.Magnification;
-
+                var count = Get<NumericTextBox>(plugin, "tbxNumber_ImageCount");
+                Quadrilateral master = engine.CurrentFractal.getMasterQuad(120);
                 mode.SelectedIndex = 1;
                 Get<NumericUpDown>(plugin, "nudNumber_ZoomFactor").Value = 2;
-                Get<NumericTextBox>(plugin, "tbxNumber_ImageCount").NumericValue = 2;
+
+                // Cancelled while drawing the first of three images
+                count.NumericValue = 3;
+                ApplicationStateChangedHandler cancel = (s, a) =>
+                {
+                    if (engine.State == ApplicationState.RandomDrawing) plugin.BeginInvoke((MethodInvoker)(() => Click(plugin, "btnCancel")));
+                };
+                engine.ApplicationStateChanged += cancel;
+                Click(plugin, "btnGo");
+                Idle(engine);
+                engine.ApplicationStateChanged -= cancel;
+                Assert.Equal(0, engine.RandomImagesDrawn);
+
+                // The next run, from an area away from the old target, searches afresh and its
+                // last image is centred on the new target
+                double oldX = Get<Tuple<double, double>>(engine, "randomCentreOfTarget").Item1;
+                engine.SetNextQuad(master.FromNewMid(oldX < -0.75 ? 0 : -1.5, 0).FromZoomedMag(4));
+                engine.DrawNext();
+                Idle(engine);
+                Action<Quadrilateral> endsOnItsTarget = start =>
+                {
+                    Tuple<double, double> target = Get<Tuple<double, double>>(engine, "randomCentreOfTarget");
+                    Quadrilateral last = engine.CurrentQuad;
+                    Assert.Equal(start.Magnification * 4, last.Magnification, 3);
+                    Assert.InRange(target.Item1, start.XMin, start.XMax);
+                    Assert.InRange(last.XMid - target.Item1, -last.Step / 2, last.Step / 2);
+                    Assert.InRange(last.YMid - target.Item2, -last.Step / 2, last.Step / 2);
+                };
+                Quadrilateral first = engine.CurrentQuad;
+                count.NumericValue = 2;
                 Click(plugin, "btnGo");
                 Idle(engine);
                 Assert.Equal(2, engine.RandomImagesDrawn);
-                Assert.Equal(magnification * 4, engine.CurrentQuad.Magnification, 3);
+                endsOnItsTarget(first);
 
-                engine.SetNextQuad(engine.CurrentFractal.getMasterQuad(120));
+                engine.SetNextQuad(master);
                 engine.DrawNext();
                 Idle(engine);
                 mode.SelectedIndex = 0;
-                Get<NumericTextBox>(plugin, "tbxTarget_Magn").NumericValue = magnification * 36;
+                Get<NumericTextBox>(plugin, "tbxTarget_Magn").NumericValue = master.Magnification * 4;
                 Get<NumericTextBox>(plugin, "tbxTarget_NumberImages").NumericValue = 2;
                 Click(plugin, "btnGo");
                 Idle(engine);
-                Assert.Equal(magnification * 36, engine.CurrentQuad.Magnification, 3);
+                endsOnItsTarget(master);
 
                 mode.SelectedIndex = 2;
                 Get<DateTimePicker>(plugin, "dteTime_Stop").Value = DateTime.Now.AddHours(1);
@@ -226,7 +257,7 @@ namespace Obrilia.Tests
                 // A series zooms out from the display to the whole fractal, so each starts zoomed in
                 Action zoomIn = () =>
                 {
-                    engine.SetNextQuad(engine.CurrentFractal.getMasterQuad(120).FromNewMid(-0.75, 0.1).FromZoomedMag(100));
+                    engine.SetNextQuad(engine.CurrentFractal.getMasterQuad(120).FromNewMid(0.25, 0.6).FromZoomedMag(100));
                     engine.DrawNext();
                     Idle(engine);
                 };
@@ -238,6 +269,14 @@ namespace Obrilia.Tests
                 Idle(engine);
                 Assert.Equal(new[] { "zoom00001.mbx", "zoom00001.png", "zoom00002.mbx", "zoom00002.png" },
                     Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
+                // From an off-centre area too, the last image (and its definition) is the whole fractal
+                Quadrilateral whole = engine.CurrentFractal.getMasterQuad(engine.CurrentQuad.Res)
+                    .FromNewAspectRatio(engine.CurrentQuad.XRes, engine.CurrentQuad.YRes);
+                var saved = MandelbrotExplorerFile.LoadFromFile(Path.Combine(folder, "zoom00002.mbx")).FractalRegion.Quadrilateral;
+                Assert.Equal(whole.XMin, engine.CurrentQuad.XMin, 9);
+                Assert.Equal(whole.YMax, engine.CurrentQuad.YMax, 9);
+                Assert.Equal(whole.XMin, saved.XMin, 9);
+                Assert.Equal(whole.YMax, saved.YMax, 9);
 
                 zoomIn();
                 Get<NumericTextBox>(plugin, "ntbxNumberImages").NumericValue = 50;

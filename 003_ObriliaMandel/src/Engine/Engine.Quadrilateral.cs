@@ -322,7 +322,7 @@ namespace Obrilia.Mandel.Engine
                 rightDist = 1;
             }
             // get the ratio from the middle, 
-            double mRatio = ((leftDist * thisXMax) + (rightDist * thisXMin)) / (leftDist + rightDist);
+            double mRatio = ((rightDist * thisXMax) + (leftDist * thisXMin)) / (leftDist + rightDist);
             // get the ratios back towards the ends
             double xMin = mRatio - ((mRatio - thisXMin) * factor);
             double xMax = mRatio + ((thisXMax - mRatio) * factor);

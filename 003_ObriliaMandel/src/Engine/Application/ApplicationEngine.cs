@@ -993,9 +993,9 @@ namespace Obrilia.Mandel.Engine.Application
                 }
             }
 
-            // When several zooms remain before the chosen target, the next image only moves one zoom step towards it
-            //
-            if (randomNumberOfZoomsToSearchAtOnce > 1 && randomCentreOfNextImage != new Point(-1, -1))
+            // While zooms remain before the chosen target, the next image moves one zoom step
+            // towards it; the last step lands on the target itself.
+            if (randomNumberOfZoomsToSearchAtOnce >= 1 && randomCentreOfNextImage != new Point(-1, -1))
             {
                 // The target is held in fractal coordinates so it stays fixed while the image
                 // changes; it is mapped back to a pixel in the current image for each step.
@@ -1714,6 +1714,7 @@ namespace Obrilia.Mandel.Engine.Application
                 // apart from maximum magnification.
                 this.RandomZoomFactor = singleZoomFactor;
                 this.RandomImagesDrawn = 0;
+                this.randomNumberOfZoomsToSearchAtOnce = 0;
                 this.NumberRandomImages = numberPictures;
                 this.StopRandomByTime = false;
                 OverallProcessStart = DateTime.Now;
@@ -1738,6 +1739,7 @@ namespace Obrilia.Mandel.Engine.Application
 
                 this.RandomZoomFactor = singleZoomFactor;
                 this.RandomImagesDrawn = 0;
+                this.randomNumberOfZoomsToSearchAtOnce = 0;
                 this.StopRandomByTime = true;
                 this.StopRandomImages = stopTime;
                 // With forceTerminate the one-second timer cancels at the stop time even
