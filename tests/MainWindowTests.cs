@@ -119,24 +119,37 @@ namespace Obrilia.Tests
             {
                 var picture = Get<PictureBox>(gui, "pbxFractal");
                 Action<string, MouseButtons, int, int> mouse = (what, button, x, y) => Invoke(picture, what, new MouseEventArgs(button, 1, x, y, 0));
+                // A single click acts once the double-click time has passed; a double click's
+                // action replaces its first click's
+                Action<int, int, bool> click = (x, y, twice) =>
+                {
+                    mouse("OnMouseClick", MouseButtons.Left, x, y);
+                    if (twice) mouse("OnMouseDoubleClick", MouseButtons.Left, x, y);
+                    DateTime later = DateTime.Now.AddMilliseconds(SystemInformation.DoubleClickTime + 100);
+                    Ui.Until(() => DateTime.Now > later);
+                    Idle(engine);
+                };
                 Quadrilateral before = engine.CurrentQuad;
                 Tuple<double, double> clicked = before[100, 200];
 
-                mouse("OnMouseClick", MouseButtons.Left, 100, 200);
-                Idle(engine);
+                click(100, 200, false);
                 Assert.Equal(before.Magnification * 2, engine.CurrentQuad.Magnification, 6);
                 Assert.Equal(clicked.Item1, engine.CurrentQuad.XMid, 9);
                 Assert.Equal(clicked.Item2, engine.CurrentQuad.YMid, 9);
 
+                before = engine.CurrentQuad;
+                click(30, 40, true);
+                Assert.Equal(before.Magnification * 4, engine.CurrentQuad.Magnification, 6);
+                Assert.Equal(before[30, 40].Item1, engine.CurrentQuad.XMid, 9);
+
                 ToolStripItem[] modes = Get<ToolStrip>(gui, "toolStripModes").Items.Cast<ToolStripItem>().ToArray();
                 Assert.Equal(new[] { "Zoom In", "Zoom Out", "Pointer", "Select Region" }, modes.Select(m => m.Text));
                 modes[1].PerformClick();
-                mouse("OnMouseClick", MouseButtons.Left, 10, 10);
-                Idle(engine);
-                Assert.Equal(before.Magnification, engine.CurrentQuad.Magnification, 6);
+                click(10, 10, false);
+                Assert.Equal(before.Magnification * 2, engine.CurrentQuad.Magnification, 6);
 
                 modes[2].PerformClick();
-                mouse("OnMouseClick", MouseButtons.Left, 10, 10);
+                click(10, 10, false);
                 Assert.False(engine.NextFractalChanged);
 
                 modes[3].PerformClick();
@@ -176,6 +189,12 @@ namespace Obrilia.Tests
                 ChooseFile(gui, "saveImageToolStripMenuItem", image);
                 Idle(engine);
                 using (var bitmap = new Bitmap(image)) Assert.Equal(engine.CurrentImage.Size, bitmap.Size);
+                // An image type that cannot be written is reported, and the window stays
+                string message = null;
+                Modal.ChooseFile(Path.Combine(folder, "saved.tif"), () => Modal.Answer(DialogResult.OK, box => message = Modal.Message(box)));
+                Click(gui, "saveImageToolStripMenuItem");
+                Assert.Equal("Cannot save images using an extension of .tif", message);
+                Assert.True(gui.Visible);
 
                 engine.SetNextFractal(new UserMandelbrot(100, 1, false), new UserMandelbrot(100, 1, false).getMasterQuad(80));
                 engine.DrawNext();
@@ -214,10 +233,20 @@ namespace Obrilia.Tests
                     Assert.Equal("TimingsPlugin.ZoomPlugin", Preferences.Default.PluginFavourites);
                     Assert.Equal(before, others());
                     Assert.Equal(2, buttons());
+
+                    // Closed by its close box, Options leaves what was saved in use
+                    Modal.Answer(DialogResult.None, form =>
+                    {
+                        Preferences.Default.ZoomPlusSingleLeftFactor = 9;
+                        form.Close();
+                    });
+                    Click(gui, "optionsToolStripMenuItem");
+                    Assert.Equal(2, Preferences.Default.ZoomPlusSingleLeftFactor);
                 });
             }
             finally
             {
+                Preferences.Default.Reload();
                 Preferences.Default.PluginFavourites = favourites;
                 Preferences.Default.Save();
             }

@@ -10,13 +10,15 @@ namespace Obrilia.Tests
     internal static class Modal
     {
         /// <summary>
-        /// Types the file's name into the next file dialog and presses its Open or Save button
+        /// Types the file's name into the next file dialog and presses its Open or Save button;
+        /// what follows it, such as an answer to the window that comes next, starts first
         /// </summary>
-        internal static void ChooseFile(string file)
+        internal static void ChooseFile(string file, Action then = null)
         {
             Answer(DialogResult.None, form =>
             {
                 form.Controls.OfType<ComboBox>().First(box => box.DropDownStyle != ComboBoxStyle.DropDownList).Text = file;
+                then?.Invoke();
                 ((Button)form.AcceptButton).PerformClick();
             });
         }

@@ -177,8 +177,18 @@ namespace Obrilia.Tests
                 Click(rows()[0], "tsmDelete");
                 Assert.Equal(new Layer[] { graded, single }, map.GetLayers());
                 Assert.Equal(2, rows().Length);
+
+                // The edits are drawn by Next Area's Draw Next, which is then left with nothing to draw
+                ControlPanelPlugin next = Choose(panel, "Next Area to Draw");
+                Click(next, "btnDrawNext");
+                Idle(engine);
+                Assert.Equal(new Layer[] { graded, single }, ((LayeredColourMap)engine.CurrentColourMap).GetLayers());
+                Assert.False(Get<Button>(next, "btnDrawNext").Enabled);
+
+                plugin = Choose(panel, "Edit Colour Layers");
+                Click(rows()[0], "tsmDelete");
                 Click(plugin, "btnReset");
-                Assert.Equal(0, ((LayeredColourMap)engine.NextColourMap).LayerCount);
+                Assert.Equal(2, ((LayeredColourMap)engine.NextColourMap).LayerCount);
             });
         }
 

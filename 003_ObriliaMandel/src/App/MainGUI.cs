@@ -25,6 +25,11 @@ namespace Obrilia.Mandel.App
         /// </summary>
         private Point? selectionStart;
         private Rectangle selection;
+        /// <summary>
+        /// A single click's action waits the double-click time, and is dropped when a double click comes
+        /// </summary>
+        private Timer clickTimer;
+        private MethodInvoker pendingClick;
 
         private System.ComponentModel.IContainer components;
         private MenuStrip menuStrip1;
@@ -165,11 +170,20 @@ namespace Obrilia.Mandel.App
 
         private void pbxFractal_MouseClick(object sender, MouseEventArgs e)
         {
-            zoomAt(e.Button == MouseButtons.Right ? cursorMode.RightClick : cursorMode.LeftClick, e.Location);
+            ClickActions action = e.Button == MouseButtons.Right ? cursorMode.RightClick : cursorMode.LeftClick;
+            pendingClick = () => zoomAt(action, e.Location);
+            clickTimer.Start();
+        }
+
+        private void clickTimer_Tick(object sender, EventArgs e)
+        {
+            clickTimer.Stop();
+            pendingClick();
         }
 
         private void pbxFractal_MouseDoubleClick(object sender, MouseEventArgs e)
         {
+            clickTimer.Stop();
             zoomAt(e.Button == MouseButtons.Right ? cursorMode.RightDoubleClick : cursorMode.LeftDoubleClick, e.Location);
         }
 
@@ -291,7 +305,14 @@ namespace Obrilia.Mandel.App
         {
             if (saveImageDialog1.ShowDialog(this) == DialogResult.OK)
             {
-                engine.SaveImage(saveImageDialog1.FileName);
+                try
+                {
+                    engine.SaveImage(saveImageDialog1.FileName);
+                }
+                catch (ArgumentException ex)
+                {
+                    MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
             }
         }
 
@@ -362,6 +383,8 @@ namespace Obrilia.Mandel.App
             this.saveFileDialog1 = new SaveFileDialog();
             this.saveImageDialog1 = new SaveFileDialog();
             this.helpProvider1 = new HelpProvider();
+            this.clickTimer = new Timer(this.components) { Interval = SystemInformation.DoubleClickTime };
+            this.clickTimer.Tick += new EventHandler(this.clickTimer_Tick);
             this.SuspendLayout();
             // 
             // menuStrip1

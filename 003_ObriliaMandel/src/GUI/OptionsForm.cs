@@ -12,8 +12,8 @@ namespace Obrilia.Mandel.GUI
     /// <summary>
     /// Tools > Options: the user's preferences, the favourite plugins that have buttons on the
     /// control panel, and the settings of the tools ("Tools Settings" > "Facebook" to log in to
-    /// Facebook and out). OK keeps the changes and Cancel drops them, but logging in or out is
-    /// kept at once.
+    /// Facebook and out). OK keeps the changes and any other close drops them, but logging in or
+    /// out is kept at once.
     /// </summary>
     internal class OptionsForm : Form
     {
@@ -64,8 +64,13 @@ namespace Obrilia.Mandel.GUI
 
         private void btnCancel_Click(object sender, EventArgs e)
         {
-            Preferences.Default.Reload();
             DialogResult = DialogResult.Cancel;
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (DialogResult != DialogResult.OK) Preferences.Default.Reload();
+            base.OnFormClosed(e);
         }
 
         private void btnFacebookLogIn_Click(object sender, EventArgs e)

@@ -55,8 +55,8 @@ namespace Obrilia.Mandel.GUI.Plugins
         /// </summary>
         private void setDrawNextState()
         {
-            // Drawing is offered only when idle and the next fractal differs from the one drawn.
-            btnDrawNext.Enabled = engine.State == ApplicationState.Idle && engine.NextFractalChanged;
+            // Drawing is offered only when idle and the next fractal or colour map differs from the one drawn.
+            btnDrawNext.Enabled = engine.State == ApplicationState.Idle && (engine.NextFractalChanged || engine.NextColourMapChange);
         }
 
 
