@@ -65,17 +65,18 @@ namespace Obrilia.Tests
                         Ui.Until(() => Get<Button>(form, "btnSearch").Enabled);
                         Assert.Equal(new[] { "Ocean Sunset" }, shownThemes(form));
                         search(form, "Highest Rated", "(All)");
-                        Assert.Equal(new[] { "Midnight Blue", "Ocean Sunset", "Arctic Ice", "Autumn Leaves", "Forest Floor", "Desert Sand", "Sea Glass", "Neon Nights" }, shownThemes(form));
+                        Assert.Equal(new[] { "Midnight Blue", "Ocean Sunset", "Arctic Ice", "Autumn Leaves", "Forest Floor", "Desert Sand", "Sea Glass", "Neon Nights", "Sea & Sun" }, shownThemes(form));
                         search(form, "Most Popular", "90");
                         Assert.Equal(new[] { "Desert Sand", "Ocean Sunset", "Forest Floor", "Sea Glass", "Arctic Ice" }, shownThemes(form));
                         search(form, "Most Recent", "30");
                         Assert.Equal(new[] { "Ocean Sunset", "Sea Glass", "Forest Floor" }, shownThemes(form));
                         search(form, "Random", "(All)");
-                        Assert.Equal(8, shownThemes(form).Distinct().Count());
-                        search(form, "Tag", text: "warm");
-                        Assert.Equal(new[] { "Ocean Sunset", "Desert Sand", "Autumn Leaves" }, shownThemes(form));
-                        search(form, "Theme Title", text: "sea");
-                        Assert.Equal(new[] { "Sea Glass" }, shownThemes(form));
+                        Assert.Equal(9, shownThemes(form).Distinct().Count());
+                        // Terms go as they are typed, spaces and ampersands too
+                        search(form, "Tag", text: "sun & sea");
+                        Assert.Equal(new[] { "Ocean Sunset", "Sea & Sun" }, shownThemes(form));
+                        search(form, "Theme Title", text: "sea & sun");
+                        Assert.Equal(new[] { "Sea & Sun" }, shownThemes(form));
                         search(form, "Theme ID", text: "1004");
                         Assert.Equal(new[] { "Arctic Ice" }, shownThemes(form));
                         Get<ColorPanel>(form, "cpanelSearchFor").ColorValue = Color.FromArgb(0, 255, 255);
@@ -164,12 +165,12 @@ namespace Obrilia.Tests
                 Idle(engine);
                 Assert.Equal(derived, caption.Text);
 
-                caption.Text = "A Mandelbrot of my own";
+                caption.Text = "Café fractal – über";
                 Click(plugin, "btnUpload");
                 Assert.Equal(ApplicationState.FacebookUpload, engine.State);
                 Idle(engine);
                 GraphStub.Photo photo = graph.Photos.Single();
-                Assert.Equal("A Mandelbrot of my own", photo.Message);
+                Assert.Equal("Café fractal – über", photo.Message);
                 using (var posted = new Bitmap(new MemoryStream(photo.Image))) Assert.Equal(engine.CurrentImage.Size, posted.Size);
 
                 // Keys the Graph refuses, or that may not post, are reported as the plugin says

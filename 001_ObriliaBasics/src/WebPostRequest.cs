@@ -83,7 +83,7 @@ namespace Obrilia.Basics
 			theQueryData.Add(string.Format("{0}={1}", key, HttpUtility.UrlEncode(value)));
 
 			// Add to the multipart collection anyway
-			multipartData.Add(Encoding.ASCII.GetBytes("--" + boundary + "\r\n" +
+			multipartData.Add(Encoding.UTF8.GetBytes("--" + boundary + "\r\n" +
 				"Content-Disposition: form-data; name=\"" + key + "\"\r\n\r\n" +
 				value + "\r\n"));
 		}

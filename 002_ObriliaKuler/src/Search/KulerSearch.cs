@@ -222,9 +222,7 @@ namespace Obrilia.Kuler.Search
 				if (IsBusy)
 					throw new ApplicationException("Cannot start a new Kuler search while the old one is still running");
 				IsBusy = true;
-				// The term is appended without URL encoding, so spaces or ampersands change the
-				// query.
-				url = searchUrl + "tag:" + s;
+				url = searchUrl + "tag:" + Uri.EscapeDataString(s);
 				GetResultsFromURL();
 			}
         }
@@ -237,7 +235,7 @@ namespace Obrilia.Kuler.Search
 					throw new ApplicationException("Cannot start a new Kuler search while the old one is still running");
 				IsBusy = true;
 
-				url = searchUrl + "title:" + s;
+				url = searchUrl + "title:" + Uri.EscapeDataString(s);
 				GetResultsFromURL();
 			}
         }
@@ -250,7 +248,7 @@ namespace Obrilia.Kuler.Search
 					throw new ApplicationException("Cannot start a new Kuler search while the old one is still running");
 				IsBusy = true;
 
-				url = searchUrl + "themeID:"+s;
+				url = searchUrl + "themeID:" + Uri.EscapeDataString(s);
 				GetResultsFromURL();
 			}
         }
