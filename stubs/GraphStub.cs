@@ -1,6 +1,7 @@
-// Stand-in for the Facebook Graph calls the program makes: me?fields=, me/picture, me/photos,
-// me/feed and v2.8/me/permissions. It knows the users in facebook-users.txt by their access
-// tokens, keeps what is posted to it, and answers an unknown token with Graph's error form.
+// Stand-in for the Facebook Graph calls the program makes: me?fields=, me/picture, me/photos
+// and v2.8/me/permissions, and me/feed, which the Facebook library's PostText.PostLink posts to.
+// It knows the users in facebook-users.txt by their access tokens, keeps what is posted to it,
+// and answers an unknown token with Graph's error form.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

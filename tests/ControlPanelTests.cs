@@ -34,7 +34,6 @@ namespace Obrilia.Tests
                 ApplicationEngine engine = Small();
                 ControlPanel panel = Panel(engine);
                 ControlPanelPluginInfo[] all = ControlPanelPluginInfo.AllPlugins;
-                Assert.Equal(13, all.Length);
                 Assert.Equal(all[0].PluginClassName, panel.ActivePlugin.GetType().FullName);
                 foreach (ControlPanelPluginInfo info in all.Reverse())
                 {

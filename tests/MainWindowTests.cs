@@ -80,6 +80,8 @@ namespace Obrilia.Tests
             {
                 Assert.IsType<UserMandelbrot>(engine.CurrentFractal);
                 Assert.Same(engine.CurrentImage, Get<PictureBox>(gui, "pbxFractal").Image);
+                Assert.Equal(Color.Black.ToArgb(), Argb(engine, -0.2, 0));
+                Assert.Equal(Color.White.ToArgb(), engine.CurrentImage.GetPixel(2, 2).ToArgb());
                 Assert.Equal("Idle", Get<ToolStripStatusLabel>(gui, "lblStatus").Text);
             });
         }

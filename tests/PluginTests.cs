@@ -100,6 +100,9 @@ namespace Obrilia.Tests
                 Click(plugin, "btnDrawNext");
                 Idle(engine);
                 Assert.Equal(expected, engine.CurrentFractal);
+                // 0.6 lies in this Julia set but escapes from the Mandelbrot set
+                Assert.Equal(Color.Black.ToArgb(), Argb(engine, 0.6, 0));
+                Assert.Equal(Color.White.ToArgb(), Argb(engine, 1.4, 0.5));
 
                 Click(plugin, "cmdStartEdit");
                 Get<ComboBox>(select, "cboFractalType").Text = "Mandelbrot Set";
@@ -133,6 +136,9 @@ namespace Obrilia.Tests
                 Click(plugin, "cmdAddDraw");
                 Idle(engine);
                 Assert.Equal(all.Length + 1, ((LayeredColourMap)engine.CurrentColourMap).LayerCount);
+                Bitmap image = engine.CurrentImage;
+                Assert.Contains(Enumerable.Range(0, image.Width * image.Height).Select(i => image.GetPixel(i % image.Width, i / image.Width)),
+                    c => c.ToArgb() != Color.Black.ToArgb() && c.ToArgb() != Color.White.ToArgb());
             });
         }
 
@@ -288,12 +294,16 @@ namespace Obrilia.Tests
                 Assert.Equal(whole.XMin, saved.XMin, 9);
                 Assert.Equal(whole.YMax, saved.YMax, 9);
 
+                // Counting down, the first image saved has the highest number
                 zoomIn();
+                Get<CheckBox>(plugin, "chkCountDown").Checked = true;
                 Get<NumericTextBox>(plugin, "ntbxNumberImages").NumericValue = 50;
                 Click(plugin, "btnGo");
+                Ui.Until(() => engine.ZoomImagesDrawn > 0);
                 Click(plugin, "btnCancel");
                 Idle(engine);
                 Assert.True(engine.ZoomImagesDrawn < 50);
+                Assert.True(File.Exists(Path.Combine(folder, "zoom00050.png")));
             });
         }
 
@@ -311,6 +321,8 @@ namespace Obrilia.Tests
                 Click(plugin, "btnCancel");
                 Idle(engine);
                 Assert.Equal("Idle", Get<Label>(plugin, "lblRunningOperationValue").Text);
+                // The cancelled area is not taken on
+                Assert.Equal(120, engine.CurrentQuad.Res);
             });
         }
 

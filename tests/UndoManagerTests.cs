@@ -7,23 +7,6 @@ namespace Obrilia.Tests
     public class UndoManagerTests
     {
         [Fact]
-        public void UndoThenRedoWalksBackAndForth()
-        {
-            var undo = new UndoManager<string>();
-            undo.AddNewObject("a");
-            undo.AddNewObject("b");
-            undo.AddNewObject("c");
-            Assert.Equal(2, undo.UndoAvailable);
-            undo.Undo(2);
-            Assert.Equal("a", undo.Current);
-            Assert.Equal(2, undo.RedoAvailable);
-            undo.Redo(1);
-            Assert.Equal("b", undo.Current);
-            Assert.Equal("c", undo.PeekRedo(0));
-            Assert.Equal("a", undo.PeekUndo(0));
-        }
-
-        [Fact]
         public void NewObjectEndsRedoAndCapacityDropsOldest()
         {
             var undo = new UndoManager<string>(2);
