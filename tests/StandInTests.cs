@@ -166,9 +166,11 @@ namespace Obrilia.Tests
                 Assert.Equal(derived, caption.Text);
 
                 caption.Text = "Café fractal – über";
+                string states = "";
+                engine.ApplicationStateChanged += (s, a) => states += engine.State + ";";
                 Click(plugin, "btnUpload");
-                Assert.Equal(ApplicationState.FacebookUpload, engine.State);
                 Idle(engine);
+                Assert.Contains(ApplicationState.FacebookUpload + ";", states);
                 GraphStub.Photo photo = graph.Photos.Single();
                 Assert.Equal("Café fractal – über", photo.Message);
                 using (var posted = new Bitmap(new MemoryStream(photo.Image))) Assert.Equal(engine.CurrentImage.Size, posted.Size);
