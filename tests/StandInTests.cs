@@ -119,14 +119,19 @@ namespace Obrilia.Tests
             {
                 KulerSettings.Default.KulerBaseUrl = kuler.Url + "/rss";
             }
-            var searcher = new KulerSearch();
-            bool finished = false;
-            searcher.SearchFinished += (s, e) => finished = true;
-            searcher.GetTag("sea");
-            Assert.Throws<ApplicationException>(() => searcher.GetTag("sea"));
-            for (int i = 0; i < 200 && !finished; i++) System.Threading.Thread.Sleep(50);
-            Assert.False(searcher.LastSearchSucceeded.Value);
-            Assert.NotEmpty(searcher.LastErrorMessage);
+            // Started on the window thread, the first search cannot end until that thread pumps,
+            // so the second start always finds it still running
+            Ui.Run(() =>
+            {
+                var searcher = new KulerSearch();
+                bool finished = false;
+                searcher.SearchFinished += (s, e) => finished = true;
+                searcher.GetTag("sea");
+                Assert.Throws<ApplicationException>(() => searcher.GetTag("sea"));
+                Ui.Until(() => finished, 10);
+                Assert.False(searcher.LastSearchSucceeded.Value);
+                Assert.NotEmpty(searcher.LastErrorMessage);
+            });
         }
 
         private static void withFacebook(Action<GraphStub> test)
