@@ -1,16 +1,8 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Linq;
-using Obrilia.Mandel.App.Enum;
-using Obrilia.Mandel.Engine;
 using Obrilia.Mandel.Engine.Application;
-using Obrilia.Mandel.Engine.ColourMaps;
-using Obrilia.Mandel.Engine.ColourMaps.Layers;
-using Quadrilateral = Obrilia.Mandel.Engine.Quadrilateral;
 using Xunit;
-using UserJulia = Obrilia.Mandel.Engine.UserFractals.Julia;
-using UserMandelbrot = Obrilia.Mandel.Engine.UserFractals.Mandelbrot;
 
 namespace Obrilia.Tests
 {
