@@ -53,6 +53,13 @@ namespace Obrilia.Tests
             Assert.Equal(255, red.R);
             Assert.Equal(0, red.B);
             Assert.True(red.G < 2);
+            Assert.Equal(red, new HSLColor(0, 100, 50).getColor());
+        }
+
+        [Fact]
+        public void ComplexModulusIsTheMagnitude()
+        {
+            Assert.Equal(5, new ComplexNumber(3, 4).Modulus);
         }
 
         [Fact]

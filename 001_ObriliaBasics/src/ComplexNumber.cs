@@ -70,7 +70,7 @@ namespace Obrilia.Basics
 		{
 			get
 			{
-				return real*real+imaginary*imaginary;
+				return Math.Sqrt(real*real+imaginary*imaginary);
 			}
 		}
 

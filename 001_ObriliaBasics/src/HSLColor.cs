@@ -30,8 +30,8 @@ namespace Obrilia.Basics
 		public HSLColor(double hue, double sat, double lum)
 		{
 			this.hue = (360.0-hue) / 360.0;			
-			if (sat > 1.0) sat /= 1.0;
-			if (lum > 1.0) lum /= 1.0;
+			if (sat > 1.0) sat /= 100.0;
+			if (lum > 1.0) lum /= 100.0;
 			this.sat = sat;
 			this.lum = lum;
 			setup();

@@ -240,7 +240,7 @@ namespace Obrilia.Basics
 			{
 				returnValue += i + ": " + redoList[i].ToString() + "\r\n";
 			}
-			returnValue += "\r\n\r\nCurrent: " + currentObject.ToString();
+			returnValue += "\r\n\r\nCurrent: " + Convert.ToString(currentObject);
 			return returnValue;
 		}
 	}

@@ -58,18 +58,21 @@ namespace Obrilia.Basics
 			List<DateTime> removeUs = new List<DateTime>();
 			long numHits = 0;
 			double timeGoneBy = 0;
-			foreach (DateTime dt in historicRequestTimes.Keys)
+			lock (historicRequestTimes)
 			{
-				if (dt < oldThreshold) removeUs.Add(dt);
-				if (dt > threshold)
+				foreach (DateTime dt in historicRequestTimes.Keys)
 				{
-					numHits++;
-					timeGoneBy += historicRequestTimes[dt];
+					if (dt < oldThreshold) removeUs.Add(dt);
+					if (dt > threshold)
+					{
+						numHits++;
+						timeGoneBy += historicRequestTimes[dt];
+					}
 				}
-			}
-			foreach (DateTime dt in removeUs)
-			{
-				historicRequestTimes.Remove(dt);
+				foreach (DateTime dt in removeUs)
+				{
+					historicRequestTimes.Remove(dt);
+				}
 			}
 			// TimeSpan.MinValue signals that no requests fell in the window.
 			if (numHits == 0) return TimeSpan.MinValue;
@@ -163,6 +166,7 @@ namespace Obrilia.Basics
 				}
 				else
 				{
+					if (ex.Response != null) ex.Response.Close();
 					((object[])e.Argument)[0] = ex;
 				}
 			}
@@ -203,8 +207,12 @@ namespace Obrilia.Basics
 					what = (HttpWebRequest)WebRequest.Create(url);
 				}
 				webStream = what.GetResponse().GetResponseStream();
-				Bitmap ret = new Bitmap(webStream);
-				return ret;
+				// The copy holds its own pixels, so it stays usable once the stream is closed below.
+				using (Bitmap read = new Bitmap(webStream))
+				{
+					Bitmap ret = new Bitmap(read);
+					return ret;
+				}
 			}
 			finally
 			{
