@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using Obrilia.Mandel.Engine;
 using Obrilia.Mandel.Engine.Application;
 using Xunit;
 
@@ -45,6 +46,15 @@ namespace Obrilia.Tests
         {
             Point p = engine.CurrentQuad.GetCoordsFromLocation(Tuple.Create(x, y));
             return engine.CurrentImage.GetPixel(p.X, p.Y).ToArgb();
+        }
+
+        [Fact]
+        public void ScalePositionsReachTheirEndsAndAnEmptyCentredAverageIsUndefined()
+        {
+            Assert.Equal(1, Dwell.GetScalePosition(new Dwell(true, 10), Dwell.InfiniteInsideFractal, Dwell.InfiniteInsideFractal, false));
+            Assert.Equal(1, Dwell.GetScalePosition(new Dwell(false, 10), Dwell.InfiniteOutsideFractal, Dwell.InfiniteOutsideFractal, false));
+            Assert.Equal(0, Dwell.GetScalePosition(new Dwell(false, 1), Dwell.InfiniteOutsideFractal, new Dwell(false, 1), false));
+            Assert.Equal(Dwell.Undefined, Dwell.Average(new[] { new Dwell(false, 5) }, 100f, 10, 10));
         }
     }
 }

@@ -148,7 +148,7 @@ namespace Obrilia.Mandel.Engine
                 if (maxDwell == Dwell.InfiniteInsideFractal)
                 {
                     float startValue = minDwell.DwellValue < 1 ? 1 : minDwell.DwellValue;
-                    toReturn = 1 - (Math.Log10(startValue) / Math.Log10(value.dwellValue));
+                    toReturn = value == maxDwell ? 1 : 1 - (Math.Log10(startValue) / Math.Log10(value.dwellValue));
                 }
                 else
                 {
@@ -165,7 +165,7 @@ namespace Obrilia.Mandel.Engine
 
                 }
             }
-            else if (value.InFractal)
+            else if (value.IsInfinite)
             {
                 // The min or max is an edge condition, either with a dwell or no dwell (->InFractal/not InFractal)
                 toReturn = 1;
@@ -173,10 +173,11 @@ namespace Obrilia.Mandel.Engine
             else
             {
                 // Only the max is infinite here, so value lies in the open band above min; for min
-                // 10 and value 100 this gives 1 - 1/2 = 0.5, nearing 1 as value grows.
+                // 10 and value 100 this gives 1 - 1/2 = 0.5, nearing 1 as value grows. A value of
+                // 1 sits at the bottom of the scale.
                 dwellMaxHalf = Math.Log10(minDwell.dwellValue);
                 dwellOutFactor = Math.Log10(value.dwellValue);
-                toReturn = 1 - (dwellMaxHalf / dwellOutFactor);
+                toReturn = dwellOutFactor == 0 ? 0 : 1 - (dwellMaxHalf / dwellOutFactor);
             }
             return toReturn;
         }
@@ -247,8 +248,7 @@ namespace Obrilia.Mandel.Engine
                 isInFractal &= loopDwell.inFractal;
                 floatValues[i] = loopDwell.DwellValue;
                 // The band filter applies only in centred mode; in that mode a list where no value
-                // falls inside the band leaves usedValues empty, and the geometric mean becomes
-                // 0/0.
+                // falls inside the band leaves usedValues empty, and the average is Undefined.
                 if (centreValue > 0 && loopDwell.DwellValue >= (centreValue - lowerCutOff) && loopDwell.DwellValue <= (centreValue + higherCutOff))
                 {
                     usedValues.Add(loopDwell.DwellValue);
@@ -278,6 +278,10 @@ namespace Obrilia.Mandel.Engine
 
             if (centreValue > 0)
             {
+                if (usedValues.Count == 0)
+                {
+                    return Dwell.Undefined;
+                }
                 foreach (float iterateValue in usedValues)
                 {
                     sumOfLogs += Math.Log(iterateValue);

@@ -223,12 +223,17 @@ namespace Obrilia.Mandel.App.Enum
 
         /// <summary>
         /// Starting a new lookup while one is running replaces the browser and filename; the
-        /// earlier request's result is then reported against the later filename or not at all.
+        /// earlier request is dropped and its result is not reported.
         /// </summary>
         internal void getUIID(string filename)
         {
             lock (lockObject)
             {
+                if (browser != null)
+                {
+                    browser.DocumentCompleted -= browser_DocumentCompleted;
+                    browser.Dispose();
+                }
                 // WebBrowser is a COM control and needs an STA thread with a message loop, so this
                 // must run on the UI thread.
                 browser = new WebBrowser();
@@ -316,15 +321,16 @@ namespace Obrilia.Mandel.App.Enum
                 // Absence of the word anywhere in the page is taken to mean the site was never
                 // reached, rather than returning an unexpected page.
                 Regex zazzleNotAllPresent = new Regex("zazzle");
+                // Cleared before the event is raised, so a handler that starts another lookup
+                // keeps its new filename.
+                string filename = uuidFilename;
+                uuidFilename = null;
                 OnRetrievedUUID(new UUIDEventArgs(
-                    uuidFilename,
+                    filename,
                     uuid,
                     uuid != "" ? "" :
                     (!zazzleNotAllPresent.Match(text).Success ? "Could not Contact Zazzle. Please check you can browse to Zazzle from your browser. If you have a firewall, please make sure Mandelbrot Explorer is allowed to access the internet." :
                     "Zazzle Website Returned an Unexpected Result. Please try again later; if the problem recurs, please check the Mandelbrot Explorer website for a new version.")));
-                // Cleared before releasing the lock, so a handler that starts another lookup sees
-                // no stale filename.
-                uuidFilename = null;
             }
         }
     }

@@ -1021,6 +1021,7 @@ namespace Obrilia.Mandel.Engine.CalcDraw
                     // A changed fractal always recalculates and then repaints with whatever the
                     // next colour map is.
                     startCalculating();
+                    OnStateChanged(new CalcDrawEngineStateChangedEventArgs());
                 }
                 else if (NextColourMapChanged)
                 {

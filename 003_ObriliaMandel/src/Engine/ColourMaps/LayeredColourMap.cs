@@ -78,16 +78,19 @@ namespace Obrilia.Mandel.Engine.ColourMaps
 
         internal void MoveLayer(int indexToMove, int newPosition)
         {
-            if (indexToMove < 0 || indexToMove >= layers.Count - 1)
-                throw new IndexOutOfRangeException("Cannot move the layer at position " + indexToMove + " because a value between 0 and " + (layers.Count - 1) + " is required");
-            // Both bounds stop before the base layer's index, so a layer can never be moved below
-            // it. With three layers plus the base, positions 0 to 2 are valid.
-            if (newPosition < 0 || newPosition >= layers.Count - 1)
-                throw new IndexOutOfRangeException("Cannot move the layer to position " + newPosition + " because a value between 0 and " + (layers.Count - 1) + " is required");
-            Layer layerToMove = layers[indexToMove];
-            layers.RemoveAt(indexToMove);
-            layers.Insert(newPosition, layerToMove);
-            this.OnChanged(new ColourMapChangedEventArgs());
+            lock (layers)
+            {
+                if (indexToMove < 0 || indexToMove >= layers.Count - 1)
+                    throw new IndexOutOfRangeException("Cannot move the layer at position " + indexToMove + " because a value between 0 and " + (layers.Count - 1) + " is required");
+                // Both bounds stop before the base layer's index, so a layer can never be moved below
+                // it. With three layers plus the base, positions 0 to 2 are valid.
+                if (newPosition < 0 || newPosition >= layers.Count - 1)
+                    throw new IndexOutOfRangeException("Cannot move the layer to position " + newPosition + " because a value between 0 and " + (layers.Count - 1) + " is required");
+                Layer layerToMove = layers[indexToMove];
+                layers.RemoveAt(indexToMove);
+                layers.Insert(newPosition, layerToMove);
+                this.OnChanged(new ColourMapChangedEventArgs());
+            }
         }
 
         void singleLayer_Changed(object source, LayerChangedEventArgs args)

@@ -91,7 +91,7 @@ namespace Obrilia.Mandel.GUI.Plugins
         {
             if (engine.State.Category == ApplicationStateCategory.Idle)
             {
-                if (!lastKnownFractal.Equals(engine.NextFractal) || !lastKnownQuad.Equals(engine.NextQuad))
+                if (lastKnownFractal == null || lastKnownQuad == null || !lastKnownFractal.Equals(engine.NextFractal) || !lastKnownQuad.Equals(engine.NextQuad))
                     displayCurrentFractal();
                 cmdStartEdit.Enabled = true;
             }

@@ -126,6 +126,7 @@ namespace Obrilia.Mandel.GUI.Plugins {
 					case DetermineStopMode.NumberOfImages:
 						this.panelNumberImages.Visible = true; break;
 				}
+				this.ResumeLayout();
 			}
 		}
 		#endregion

@@ -42,6 +42,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
             this.Changed += delegate(object o, LayerChangedEventArgs args)
             {
                 isDirty = true;
+                changedSinceCheckpoint = true;
             };
         }
 
@@ -157,9 +158,9 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
                     bDiffs.Add(next.B - current.B);
                     gDiffs.Add(next.G - current.G);
                 }
-                // A total size of 0 would make the modulo in GetColour produce NaN. The first band
-                // is forced to width 1 and the tables are rebuilt.
-                if (totalLayerSize == 0)
+                // A total size of 0 would make the modulo in GetColour produce NaN. The first band,
+                // where there is one, is forced to width 1 and the tables are rebuilt.
+                if (totalLayerSize == 0 && BandCount > 0)
                 {
                     bandSizes[0] = 1;
                     this.prepareForUse();
@@ -316,6 +317,8 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
                 }
                    
             }
+            // A layer whose bands have all been deleted colours nothing.
+            if (BandCount == 0) return Color.Transparent;
             // Reached only if the position is at or beyond the total cycle size, or the tables are
             // out of step with the lists.
             throw new ApplicationException("The end of the colour-band cycle has been reached, but the dwell is still not large enough");

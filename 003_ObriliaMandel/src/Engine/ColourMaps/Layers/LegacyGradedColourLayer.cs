@@ -21,6 +21,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
 
         public LegacyGradedColourLayer()
         {
+            setupDiffValues();
         }
 
         /// <summary>

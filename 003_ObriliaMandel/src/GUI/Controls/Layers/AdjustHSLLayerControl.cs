@@ -47,6 +47,7 @@ namespace Obrilia.Mandel.GUI.Controls.Layers
                 if (layer != null) layer.Changed -= layer_Changed;
 
                 layer = (AdjustHSLLayer) value;
+                if (layer == null) return;
                 pbxThumbnail.Image = layer.GetThumbnail(360, 5);
 
                 layer.Changed += layer_Changed;

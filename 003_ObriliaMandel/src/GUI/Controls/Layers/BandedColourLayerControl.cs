@@ -188,6 +188,7 @@ namespace Obrilia.Mandel.GUI.Controls.Layers
                 // Any layer that is not a BandedColourLayer fails this cast with an
                 // InvalidCastException.
                 layer = (BandedColourLayer)value;
+                if (layer == null) return;
                 layer.Changed += layer_Changed;
                 refreshBandControls();
             }

@@ -36,6 +36,7 @@ namespace Obrilia.Mandel.GUI.Controls.Layers
                this.layer.Changed -= new LayerChangedHandler( this.layer_Changed );
             }
             this.layer = (GradedColourLayer)value;
+            if ( this.layer == null ) return;
             this.pbxThumbnail.Image = this.layer.GetThumbnail( this.pbxThumbnail.Width, pbxThumbnail.Height );
             this.layer.Changed += new LayerChangedHandler( this.layer_Changed );
             UpdateDisplay();

@@ -32,6 +32,7 @@ namespace Obrilia.Mandel.GUI.Controls.Layers
                this.layer.Changed -= new LayerChangedHandler(this.layer_Changed);
             }
             this.layer = (KulerLayer)value;
+            if (this.layer == null) return;
             this.layer.Changed += new LayerChangedHandler(this.layer_Changed);
             UpdateDisplay();
          }

@@ -137,6 +137,7 @@ namespace Obrilia.Mandel.GUI.Controls.Layers
 					layer.Changed -= layer_Changed;
 
 				layer = (RandomLayerBase)value;
+				if (layer == null) return;
 				layer.Changed += layer_Changed;
 				UpdateDisplay();
 			}

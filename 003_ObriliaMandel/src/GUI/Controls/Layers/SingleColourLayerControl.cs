@@ -44,6 +44,7 @@ namespace Obrilia.Mandel.GUI.Controls.Layers
 					layer.Changed -= layer_Changed;
 
 				layer = (SingleColourLayer)value;
+				if (layer == null) return;
 				layer.Changed += layer_Changed;
 				UpdateDisplay();
 			}
