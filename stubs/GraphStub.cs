@@ -75,7 +75,7 @@ namespace Obrilia.Stubs
                     List<string> values = new List<string> { "\"id\":\"" + user.Id + "\"" };
                     if ((fields["fields"] ?? "").Split(',').Contains("email"))
                     {
-                        values.Add("\"email\":\"" + user.Email.Replace("@", "\\u0040") + "\"");
+                        values.Add("\"email\":\"" + string.Concat(user.Email.Select(c => c > 126 || c == '@' ? "\\u" + ((int)c).ToString("x4") : HttpUtility.JavaScriptStringEncode(c.ToString()))) + "\"");
                     }
                     Reply(context, 200, "application/json", "{" + string.Join(",", values.ToArray()) + "}");
                     break;

@@ -203,7 +203,7 @@ namespace Obrilia.Tests
         {
             withFacebook(graph =>
             {
-                Assert.Equal(Tuple.Create(true, "bob@example.com"), ReadProfileData.GetProfileField("TESTTOKEN-BOB", "email"));
+                Assert.Equal(Tuple.Create(true, "bob.müller@example.com"), ReadProfileData.GetProfileField("TESTTOKEN-BOB", "email"));
                 Assert.Equal(Tuple.Create(false, "Not authorised to retrieve birthday"), ReadProfileData.GetProfileField("TESTTOKEN-BOB", "birthday"));
                 Assert.Equal(Tuple.Create(false, "Facebook error: Invalid OAuth access token."), ReadProfileData.GetProfileField("NOT-A-TOKEN", "email"));
                 Assert.True(ReadProfileData.GetProfilePicture("TESTTOKEN-BOB").Item1);

@@ -62,11 +62,8 @@ namespace Obrilia.SocNetLib.Facebook
         private void stopBrowserOnNewThread ()
         {
             lblStatus.Visible = true;
-            // The stop thread is started but not joined, so the page is switched to about:blank
-            // straight after, whether or not Stop has finished.
-            Thread stopThread = new Thread(() => { webBrowser1.Stop(); });
-            stopThread.SetApartmentState(ApartmentState.STA);
-            stopThread.Start();
+            // The browser is stopped on the thread that created it, then switched to about:blank.
+            webBrowser1.Stop();
 
             // Change the screen to blank - copes a bit better cosmetically even
             // when the stop doesn't complete properly.

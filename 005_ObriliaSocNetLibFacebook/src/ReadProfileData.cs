@@ -15,15 +15,17 @@ namespace Obrilia.SocNetLib.Facebook
             {
                 string page = WebAccessHelper.GetWebPage (graphApiUrl, true, true);
                 
-                Regex value = new Regex ("\"" + field + "\":\"([\\s\\S]*?)\"");
+                // A quoted value runs to the first quote that is not escaped; its escapes are
+                // decoded.
+                Regex value = new Regex ("\"" + field + "\":\"((?:[^\"\\\\]|\\\\.)*)\"");
                 // The error body is checked first so that its contents aren't read as a field
                 // value.
-                Regex errorMessage = new Regex ("\"error\":{[\\s\\S]*?\"message\":\"([\\s\\S]*?)\"");
+                Regex errorMessage = new Regex ("\"error\":{[\\s\\S]*?\"message\":\"((?:[^\"\\\\]|\\\\.)*)\"");
                 Match wordMatch = errorMessage.Match (page);
-                if (wordMatch.Success) return new Tuple<bool, string> (false, "Facebook error: " + wordMatch.Groups [1].Value);  
+                if (wordMatch.Success) return new Tuple<bool, string> (false, "Facebook error: " + Regex.Unescape (wordMatch.Groups [1].Value));  
 
                 wordMatch = value.Match (page);
-                if (wordMatch.Success) return new Tuple<bool, string> (true, wordMatch.Groups [1].Value.Replace("\\u0040","@"));
+                if (wordMatch.Success) return new Tuple<bool, string> (true, Regex.Unescape (wordMatch.Groups [1].Value));
 
                 // Also reached when the field exists but its value is not a quoted string.
                 return new Tuple<bool, string> (false, "Not authorised to retrieve " + field);
