@@ -115,19 +115,22 @@ namespace Obrilia.Tests
         [Fact]
         public void AKulerServerThatCannotBeReachedIsReported()
         {
-            using (var kuler = new KulerStub(0))
-            {
-                KulerSettings.Default.KulerBaseUrl = kuler.Url + "/rss";
-            }
-            // Started on the window thread, the first search cannot end until that thread pumps,
-            // so the second start always finds it still running
+            // A server that takes the request and never answers, then goes away
+            var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            silent.Start();
+            KulerSettings.Default.KulerBaseUrl = "http://127.0.0.1:" + ((System.Net.IPEndPoint)silent.LocalEndpoint).Port + "/rss";
             Ui.Run(() =>
             {
                 var searcher = new KulerSearch();
                 bool finished = false;
                 searcher.SearchFinished += (s, e) => finished = true;
                 searcher.GetTag("sea");
+                System.Threading.Thread.Sleep(500);
+                // A second start is refused at once, not after the first download
+                var watch = System.Diagnostics.Stopwatch.StartNew();
                 Assert.Throws<ApplicationException>(() => searcher.GetTag("sea"));
+                Assert.True(watch.Elapsed.TotalSeconds < 5);
+                silent.Stop();
                 Ui.Until(() => finished, 10);
                 Assert.False(searcher.LastSearchSucceeded.Value);
                 Assert.NotEmpty(searcher.LastErrorMessage);

@@ -70,59 +70,56 @@ namespace Obrilia.Kuler.Search
 
 		void worker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
 		{
-			// Held for the whole request, so a start call made meanwhile waits here until the
-			// download ends.
-			lock (lockObject)
+			// No lock is held here: url stays fixed while IsBusy is set, so a start call made
+			// meanwhile is refused at once instead of waiting for the download.
+			Stream s = null;
+			try
 			{
-				Stream s = null;
+				// Results are reset first, so a failed search never leaves the previous
+				// results visible.
+				LastSearchResults = null;
+				LastSearchSucceeded = null;
+				LastErrorMessage = null;
+
+				HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+				s = req.GetResponse().GetResponseStream();
+
+				XmlReaderSettings settings = new XmlReaderSettings();
+				// DTDs are ignored and external resolution is off, so the feed cannot pull in
+				// other resources.
+				settings.DtdProcessing = DtdProcessing.Ignore;
+				settings.XmlResolver = null;
+				RssFileMain data = (RssFileMain)ser.Deserialize(XmlReader.Create(s, settings));
+				LastSearchResults = data.GetSearchResults();
+				LastSearchSucceeded = true;
+				s.Close();
+			}
+			catch (WebException ex)
+			{
+				LastErrorMessage = ex.Message;
+				LastSearchSucceeded = false;
+			}
+			catch (InvalidOperationException)
+			{
+				LastErrorMessage = "The data received from kuler was not in the form expected";
+				LastSearchSucceeded = false;
+			}
+			catch (Exception)
+			{
+				LastErrorMessage = "The data received from kuler was not what was expected";
+				LastSearchSucceeded = false;
+			}
+			finally
+			{
+				// Disposal failures are swallowed so they cannot replace the outcome recorded
+				// above.
 				try
 				{
-					// Results are reset first, so a failed search never leaves the previous
-					// results visible.
-					LastSearchResults = null;
-					LastSearchSucceeded = null;
-					LastErrorMessage = null;
-
-					HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
-					s = req.GetResponse().GetResponseStream();
-
-					XmlReaderSettings settings = new XmlReaderSettings();
-					// DTDs are ignored and external resolution is off, so the feed cannot pull in
-					// other resources.
-					settings.DtdProcessing = DtdProcessing.Ignore;
-					settings.XmlResolver = null;
-					RssFileMain data = (RssFileMain)ser.Deserialize(XmlReader.Create(s, settings));
-					LastSearchResults = data.GetSearchResults();
-					LastSearchSucceeded = true;
-					s.Close();
-				}
-				catch (WebException ex)
-				{
-					LastErrorMessage = ex.Message;
-					LastSearchSucceeded = false;
-				}
-				catch (InvalidOperationException)
-				{
-					LastErrorMessage = "The data received from kuler was not in the form expected";
-					LastSearchSucceeded = false;
+					if (s != null)
+						s.Dispose();
 				}
 				catch (Exception)
 				{
-					LastErrorMessage = "The data received from kuler was not what was expected";
-					LastSearchSucceeded = false;
-				}
-				finally
-				{
-					// Disposal failures are swallowed so they cannot replace the outcome recorded
-					// above.
-					try
-					{
-						if (s != null)
-							s.Dispose();
-					}
-					catch (Exception)
-					{
-					}
 				}
 			}
 		}
