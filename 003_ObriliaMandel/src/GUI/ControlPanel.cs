@@ -360,6 +360,9 @@ namespace Obrilia.Mandel.GUI
 				{
 					components.Dispose();
 				}
+				// Only the active plugin and the favourites are children, so the rest go here.
+				foreach (ControlPanelPlugin plugin in plugins) plugin.Dispose();
+				foreach (CheckBox button in buttons) button.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -476,10 +476,9 @@ namespace Obrilia.Mandel.Engine.CalcDraw
                     Quadrilateral estimateQuad = paintTimeEstimator.Quad;
                     TimeSpan estimateTimeSpan = DateTime.Now - CurrentOperationStart;
 
-                    // Elapsed thumbnail time scaled by the pixel ratio. The ratio uses integer
-                    // division, so it is truncated: 450000 / 720 gives 625, but 1000 / 300 gives
-                    // 3, not 3.33.
-                    PaintingEstimate = TimeSpan.FromMilliseconds(estimateTimeSpan.TotalMilliseconds * (NextQuad.XRes * NextQuad.YRes / (estimateQuad.XRes * estimateQuad.YRes)));
+                    // Elapsed thumbnail time scaled by the pixel ratio: 450000 / 720 gives 625,
+                    // and 1000 / 300 gives 3.33.
+                    PaintingEstimate = TimeSpan.FromMilliseconds(estimateTimeSpan.TotalMilliseconds * (NextQuad.XRes * NextQuad.YRes / (double)(estimateQuad.XRes * estimateQuad.YRes)));
 
                     OnProgressUpdated(new CalcDrawEngineProgressUpdatedEventArgs());
 
@@ -491,7 +490,7 @@ namespace Obrilia.Mandel.Engine.CalcDraw
                 }
                 else
                 {
-                    throw new CalcDrawEngineStateException("The Painting Estimator reported that it was finished, but it was in the State " + calcIterator.State.ToString(), CalcDrawEngineStateExceptionReason.PaintingFinished_PaintIteratorNotFinished);
+                    throw new CalcDrawEngineStateException("The Painting Estimator reported that it was finished, but it was in the State " + paintTimeEstimator.State.ToString(), CalcDrawEngineStateExceptionReason.PaintingFinished_PaintIteratorNotFinished);
                 }
 
             }
@@ -582,7 +581,7 @@ namespace Obrilia.Mandel.Engine.CalcDraw
                 }
                 else
                 {
-                    throw new CalcDrawEngineStateException("The Calculation Estimator reported that it was finished, but it was in the State " + calcIterator.State.ToString(), CalcDrawEngineStateExceptionReason.CalculationFinished_CalcIteratorNotFinished);
+                    throw new CalcDrawEngineStateException("The Calculation Estimator reported that it was finished, but it was in the State " + calcTimeEstimator.State.ToString(), CalcDrawEngineStateExceptionReason.CalculationFinished_CalcIteratorNotFinished);
                 }
 
             }

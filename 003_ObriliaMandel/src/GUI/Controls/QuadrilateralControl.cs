@@ -317,17 +317,20 @@ namespace Obrilia.Mandel.GUI.Controls
              {
                  if (!redrawing)
                  {
-                     if (chkYLinked.Checked)
+                     if (tbxMaxY.NumericValue != currentEditingQuad.YMax)
                      {
-                         touchCurrentEditingQuad(currentEditingQuad.FromNewMid(currentEditingQuad.XMid, currentEditingQuad.YMid + (tbxMaxY.NumericValue - currentEditingQuad.YMax)), false);
-                     }
-                     else
-                     {
-                         touchCurrentEditingQuad(new Quadrilateral(currentEditingQuad.XMin, currentEditingQuad.XMax, currentEditingQuad.YMin, tbxMaxY.NumericValue, currentEditingQuad.Res), false);
-                     }
+                         if (chkYLinked.Checked)
+                         {
+                             touchCurrentEditingQuad(currentEditingQuad.FromNewMid(currentEditingQuad.XMid, currentEditingQuad.YMid + (tbxMaxY.NumericValue - currentEditingQuad.YMax)), false);
+                         }
+                         else
+                         {
+                             touchCurrentEditingQuad(new Quadrilateral(currentEditingQuad.XMin, currentEditingQuad.XMax, currentEditingQuad.YMin, tbxMaxY.NumericValue, currentEditingQuad.Res), false);
+                         }
 
 
-                     SetControlValues();
+                         SetControlValues();
+                     }
                  }
              }
          }
@@ -392,6 +395,7 @@ namespace Obrilia.Mandel.GUI.Controls
 
                     SetControlValues();
                 }
+                dialog.Dispose();
             }
         }
 

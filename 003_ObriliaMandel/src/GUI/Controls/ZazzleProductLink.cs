@@ -54,7 +54,8 @@ namespace Obrilia.Mandel.GUI.Controls
         /// </summary>
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // With no image, an error label takes the picture's place.
+            // With no image, or a failed load, an error label takes the picture's place.
+            if (e.Error != null) this.imageToDisplay = null;
             if (this.imageToDisplay == null)
             {
                 lblError.Text = "Picture not Available";

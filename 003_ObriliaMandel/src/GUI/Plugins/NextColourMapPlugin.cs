@@ -72,6 +72,7 @@ namespace Obrilia.Mandel.GUI.Plugins
         /// </summary>
         private void populatePreview()
         {
+            Image oldPreview = pbxPreview.Image;
             if (engine.NextColourMap is LayeredColourMap)
             {
                 LayeredColourMap l = (LayeredColourMap)engine.NextColourMap;
@@ -98,6 +99,7 @@ namespace Obrilia.Mandel.GUI.Plugins
                 lblMinDwellPreview.Text = "n/a";
                 lblMaxDwellPreview.Text = "n/a";
             }
+            if (oldPreview != null) oldPreview.Dispose();
         }
 
         private void populatePanel()
@@ -204,6 +206,7 @@ namespace Obrilia.Mandel.GUI.Plugins
                 el.Location = cControl.PointToScreen(new System.Drawing.Point(40, 5));
 
                 el.ShowDialog();
+                el.Dispose();
             }
         }
 

@@ -135,13 +135,13 @@ namespace Obrilia.Mandel.GUI.Plugins
         }
 
         /// <summary>
-        /// Returns the master Quad details based on the current display Quad and current fractal
+        /// Returns the master Quad details based on the current display Quad and the next fractal
         /// </summary>
         private Quadrilateral getMasterQuad()
         {
             // The whole-fractal region is worked out at the current display resolution, so "zoom
             // right out" keeps the same resolution.
-            return engine.CurrentFractal.getMasterQuad(engine.CurrentQuad.Res);
+            return engine.NextFractal.getMasterQuad(engine.CurrentQuad.Res);
         }
 
         private void cmdSetToCurrent_Click(object sender, EventArgs e)

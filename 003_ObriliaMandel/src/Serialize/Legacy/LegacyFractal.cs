@@ -185,9 +185,9 @@ namespace Obrilia.Mandel.Serialize.Legacy {
         internal LayeredColourMap GetColourMap() {
             LayeredColourMap _map = new LayeredColourMap();
             // Bands are added in reverse order of the file, so the last band in the file becomes
-            // the first layer added. A file with no colorBand elements leaves ColorBands null, and
-            // this line then throws.
-            for (int i = 0; i < ColorBands.Length; i++) {
+            // the first layer added. A file with no colorBand elements leaves ColorBands null and
+            // gives a map with no layers.
+            for (int i = 0; ColorBands != null && i < ColorBands.Length; i++) {
                 FRCColorBand band = ColorBands[ColorBands.Length - i - 1];
                 LegacyGradedColourLayer layer = new LegacyGradedColourLayer();
                 layer.MinDwell = new Obrilia.Mandel.Engine.Dwell(false, band.MinDwell);
