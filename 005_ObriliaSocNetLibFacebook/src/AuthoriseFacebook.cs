@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Obrilia.Basics;
 using Obrilia.Basics.Controls;
 

@@ -17,10 +17,11 @@ namespace Obrilia.SocNetLib.Facebook
                 
                 // A quoted value runs to the first quote that is not escaped; its escapes are
                 // decoded.
-                Regex value = new Regex ("\"" + field + "\":\"((?:[^\"\\\\]|\\\\.)*)\"");
+                string quotedValue = "\"((?:[^\"\\\\]|\\\\.)*)\"";
+                Regex value = new Regex ("\"" + field + "\":" + quotedValue);
                 // The error body is checked first so that its contents aren't read as a field
                 // value.
-                Regex errorMessage = new Regex ("\"error\":{[\\s\\S]*?\"message\":\"((?:[^\"\\\\]|\\\\.)*)\"");
+                Regex errorMessage = new Regex ("\"error\":{[\\s\\S]*?\"message\":" + quotedValue);
                 Match wordMatch = errorMessage.Match (page);
                 if (wordMatch.Success) return new Tuple<bool, string> (false, "Facebook error: " + Regex.Unescape (wordMatch.Groups [1].Value));  
 
