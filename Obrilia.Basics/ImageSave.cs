@@ -309,7 +309,7 @@ namespace Obrilia.Basics
 			{
 				if (imageAsByteArray != null)
 				{
-					return (long)imageAsByteArray.Length;
+					return imageAsByteArray.Length;
 				}
 				return 0;
 			}

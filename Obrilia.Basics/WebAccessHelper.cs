@@ -194,24 +194,23 @@ namespace Obrilia.Basics
 		public static Bitmap RetrieveImage(string url)
 		{
 			bool ftpRetrieve = url.Substring(0, 4) == "ftp:";
-			WebRequest what;
+			WebRequest request;
 			Stream webStream = null;
 			try
 			{
 				if (ftpRetrieve)
 				{
-					what = (FtpWebRequest)WebRequest.Create(url);
+					request = (FtpWebRequest)WebRequest.Create(url);
 				}
 				else
 				{
-					what = (HttpWebRequest)WebRequest.Create(url);
+					request = (HttpWebRequest)WebRequest.Create(url);
 				}
-				webStream = what.GetResponse().GetResponseStream();
+				webStream = request.GetResponse().GetResponseStream();
 				// The copy holds its own pixels, so it stays usable once the stream is closed below.
 				using (Bitmap read = new Bitmap(webStream))
 				{
-					Bitmap ret = new Bitmap(read);
-					return ret;
+					return new Bitmap(read);
 				}
 			}
 			finally

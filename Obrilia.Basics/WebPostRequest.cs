@@ -155,7 +155,7 @@ namespace Obrilia.Basics
 			}
 			catch (WebException wex)
 			{
-				return wex.Message.ToString();
+				return wex.Message;
 			}
 			catch (Exception ex)
 			{
