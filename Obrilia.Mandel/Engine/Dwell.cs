@@ -119,8 +119,8 @@ namespace Obrilia.Mandel.Engine
         internal static double GetScalePosition(Dwell minDwell, Dwell maxDwell, Dwell value, bool linear)
         {
             double toReturn;
-            double dwellMaxHalf;
-            double dwellOutFactor;
+            double logMin;
+            double logValue;
 
             // catch undefined cases
             if (minDwell > maxDwell || value < minDwell || value > maxDwell)
@@ -175,9 +175,9 @@ namespace Obrilia.Mandel.Engine
                 // Only the max is infinite here, so value lies in the open band above min; for min
                 // 10 and value 100 this gives 1 - 1/2 = 0.5, nearing 1 as value grows. A value of
                 // 1 sits at the bottom of the scale.
-                dwellMaxHalf = Math.Log10(minDwell.dwellValue);
-                dwellOutFactor = Math.Log10(value.dwellValue);
-                toReturn = dwellOutFactor == 0 ? 0 : 1 - (dwellMaxHalf / dwellOutFactor);
+                logMin = Math.Log10(minDwell.dwellValue);
+                logValue = Math.Log10(value.dwellValue);
+                toReturn = logValue == 0 ? 0 : 1 - (logMin / logValue);
             }
             return toReturn;
         }

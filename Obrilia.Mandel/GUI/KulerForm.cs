@@ -165,7 +165,7 @@ namespace Obrilia.Mandel.GUI {
 
 
         #region Searching
-        private void cboSearchBy_TextChanged(object sender, EventArgs e) {
+        private void cboSearchBy_SelectedIndexChanged(object sender, EventArgs e) {
             setSearchBoxVisibility( );
         }
 
@@ -458,7 +458,7 @@ namespace Obrilia.Mandel.GUI {
             this.cboSearchBy.Name = "cboSearchBy";
             this.cboSearchBy.Size = new System.Drawing.Size( 168, 21 );
             this.cboSearchBy.TabIndex = 1;
-            this.cboSearchBy.SelectedIndexChanged += new System.EventHandler( this.cboSearchBy_TextChanged );
+            this.cboSearchBy.SelectedIndexChanged += new System.EventHandler( this.cboSearchBy_SelectedIndexChanged );
             // 
             // lblSearchBy
             // 

@@ -37,7 +37,7 @@ namespace Obrilia.Mandel.App.Enum
             this.PID = PID;
         }
 
-        private static ZazzleProductLines CreateNew (string HumanName, string PID) {
+        private static ZazzleProductLines GetInstance (string HumanName, string PID) {
             // The dictionary is unguarded, so creation is only race-free when all callers use one
             // thread.
             if (!instances.ContainsKey(HumanName))
@@ -54,7 +54,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Poster", Resources.ZazzlePoster);
+                return GetInstance("Poster", Resources.ZazzlePoster);
             }
         }
 
@@ -65,7 +65,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Mousepad", Resources.ZazzleMousepad);
+                return GetInstance("Mousepad", Resources.ZazzleMousepad);
             }
         }
 
@@ -76,7 +76,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Simple Mug", Resources.ZazzleSimpleMug);
+                return GetInstance("Simple Mug", Resources.ZazzleSimpleMug);
             }
         }
 
@@ -87,7 +87,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Wrap-round Mug", Resources.ZazzleWrapMug);
+                return GetInstance("Wrap-round Mug", Resources.ZazzleWrapMug);
             }
         }
 
@@ -98,7 +98,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Greetings Card", Resources.ZazzleGreetingsCard);
+                return GetInstance("Greetings Card", Resources.ZazzleGreetingsCard);
             }
         }
 
@@ -109,7 +109,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Postcard", Resources.ZazzlePostcard);
+                return GetInstance("Postcard", Resources.ZazzlePostcard);
             }
         }
 
@@ -120,7 +120,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Men's T-Shirt", Resources.ZazzleMensTShirt);
+                return GetInstance("Men's T-Shirt", Resources.ZazzleMensTShirt);
             }
         }
 
@@ -131,7 +131,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Women's T-Shirt", Resources.ZazzleWomensTShirt);
+                return GetInstance("Women's T-Shirt", Resources.ZazzleWomensTShirt);
             }
         }
 
@@ -142,7 +142,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Stickers", Resources.ZazzleStickers);
+                return GetInstance("Stickers", Resources.ZazzleStickers);
             }
         }
 
@@ -153,7 +153,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Magnet", Resources.ZazzleMagnet);
+                return GetInstance("Magnet", Resources.ZazzleMagnet);
             }
         }
 
@@ -164,7 +164,7 @@ namespace Obrilia.Mandel.App.Enum
         {
             get
             {
-                return CreateNew("Gettings Card Image Lookup", Resources.ZazzleUIIDLookup);
+                return GetInstance("Gettings Card Image Lookup", Resources.ZazzleUIIDLookup);
             }
         }
         /// <summary>
@@ -320,7 +320,7 @@ namespace Obrilia.Mandel.App.Enum
                 string uuid = m.Success ? m.Groups[1].Value : "";
                 // Absence of the word anywhere in the page is taken to mean the site was never
                 // reached, rather than returning an unexpected page.
-                Regex zazzleNotAllPresent = new Regex("zazzle");
+                Regex zazzleRegex = new Regex("zazzle");
                 // Cleared before the event is raised, so a handler that starts another lookup
                 // keeps its new filename.
                 string filename = uuidFilename;
@@ -329,7 +329,7 @@ namespace Obrilia.Mandel.App.Enum
                     filename,
                     uuid,
                     uuid != "" ? "" :
-                    (!zazzleNotAllPresent.Match(text).Success ? "Could not Contact Zazzle. Please check you can browse to Zazzle from your browser. If you have a firewall, please make sure Mandelbrot Explorer is allowed to access the internet." :
+                    (!zazzleRegex.Match(text).Success ? "Could not Contact Zazzle. Please check you can browse to Zazzle from your browser. If you have a firewall, please make sure Mandelbrot Explorer is allowed to access the internet." :
                     "Zazzle Website Returned an Unexpected Result. Please try again later; if the problem recurs, please check the Mandelbrot Explorer website for a new version.")));
             }
         }

@@ -179,11 +179,11 @@ namespace Obrilia.Mandel.Engine.Application
             if (imageFTP.LastErrorMessage == "")
             {
                 String newFilename = this.GetUploadFilename();
-                String isFinished = "";
+                String finishReply = "";
 
                 try
                 {
-                    isFinished = WebAccessHelper.GetWebPage(
+                    finishReply = WebAccessHelper.GetWebPage(
                         Resources.FinishUploadURL + "?old=" + currentUploadFilename + "&new=" + newFilename, false, false);
                 }
                 catch (Exception)
@@ -193,7 +193,7 @@ namespace Obrilia.Mandel.Engine.Application
 
                 // An empty reply means the request failed, as its exceptions are ignored, and
                 // shows as a communication error.
-                if (isFinished == "All OK")
+                if (finishReply == "All OK")
                 {
                     LastUploadedFilename = newFilename;
                     LastUploadError = "";
@@ -211,7 +211,7 @@ namespace Obrilia.Mandel.Engine.Application
                 else
                 {
                     LastUploadedFilename = "";
-                    LastUploadError = "2: " + (isFinished == "" ? "Communication Error" : isFinished);
+                    LastUploadError = "2: " + (finishReply == "" ? "Communication Error" : finishReply);
                 }
             }
             else
@@ -1922,14 +1922,14 @@ namespace Obrilia.Mandel.Engine.Application
             int thisImageCount = AddToImageZoomNumbers + (ZoomCountDown ? NumberZoomImages - ZoomImagesDrawn : ZoomImagesDrawn + 1);
 
             FileInfo baseFile = new FileInfo(ZoomFolderName + "\\" + ZoomBaseFilename);
-            string novelName = baseFile.Name;
+            string baseName = baseFile.Name;
             // The base name's extension is removed; the image extension goes back on when saving,
             // and definition files get the all-data extension.
-            novelName = novelName.Substring(0, novelName.Length - baseFile.Extension.Length);
+            baseName = baseName.Substring(0, baseName.Length - baseFile.Extension.Length);
 
 
             // Five digits with leading zeros so files sort in order.
-            return ZoomFolderName + "\\" + novelName + thisImageCount.ToString("00000");
+            return ZoomFolderName + "\\" + baseName + thisImageCount.ToString("00000");
         }
 
 
@@ -2028,21 +2028,21 @@ namespace Obrilia.Mandel.Engine.Application
                 // throws a separate reason and leaves the state unchanged.
                 if (key == "") { throw new ApplicationEngineStateException(ApplicationEngineStateExceptionReason.NotAuth_UploadedRequested); }
 
-                String isValidKey = "";
+                String permissionsReply = "";
                 try
                 {
-                    isValidKey = WebAccessHelper.GetWebPage(Obrilia.SocNetLib.Facebook.Properties.Settings.Default.GraphUrl + "/v2.8/me/permissions?access_token=" + key, true, true);
+                    permissionsReply = WebAccessHelper.GetWebPage(Obrilia.SocNetLib.Facebook.Properties.Settings.Default.GraphUrl + "/v2.8/me/permissions?access_token=" + key, true, true);
                 }
                 catch (Exception)
                 {
                     throw new ApplicationEngineStateException(ApplicationEngineStateExceptionReason.NotAuth_PermissionsFailed);
                 }
 
-                if (isValidKey.Contains("\"code\":190"))
+                if (permissionsReply.Contains("\"code\":190"))
                 {
                     throw new ApplicationEngineStateException(ApplicationEngineStateExceptionReason.NotAuth_Revoked);
                 }
-                else if (isValidKey.Contains("\"publish_actions\",\"status\":\"declined\""))
+                else if (permissionsReply.Contains("\"publish_actions\",\"status\":\"declined\""))
                 {
                     throw new ApplicationEngineStateException(ApplicationEngineStateExceptionReason.NotAuth_NoUploadPermission);
                 }

@@ -511,7 +511,7 @@ namespace Obrilia.Mandel.Engine.CalcDraw
 
                 if (calcTimeEstimator.State == IteratorState.Cancelled)
                 {
-                    cancelCalculation();
+                    calculationCancelled();
                     IsEstimatingTime = false;
                 }
                 else if (calcTimeEstimator.State == IteratorState.Finished)
@@ -529,7 +529,7 @@ namespace Obrilia.Mandel.Engine.CalcDraw
                     estimateScaleFactor = (float)(NextQuad.XRes * NextQuad.YRes) / (float)(estimateQuad.XRes * estimateQuad.YRes);
                     // Ratio of full-quad blocks to thumbnail blocks, used to scale the summed
                     // per-block weights below to full-quad blocks.
-                    float blocksPerEstimatePixel = (float)(NextQuad.NumXBlocks * NextQuad.NumYBlocks) / (float)(estimateQuad.NumXBlocks * estimateQuad.NumYBlocks);
+                    float blocksPerEstimateBlock = (float)(NextQuad.NumXBlocks * NextQuad.NumYBlocks) / (float)(estimateQuad.NumXBlocks * estimateQuad.NumYBlocks);
                     var time = estimateTimeSpan.TotalMilliseconds * estimateScaleFactor;
 
                     if (calcIterator.RunMultiThreaded)
@@ -561,7 +561,7 @@ namespace Obrilia.Mandel.Engine.CalcDraw
                         // Each full block takes the overlap-weighted sum of the thumbnail blocks
                         // it covers, then the block ratio scales that to full-quad blocks.
                         qb.TimeAdjustmentFactor = qb.FindOverlaps(calcTimeEstimator.QuadBlockList)
-                            .Sum(qb_est => qb_est.Item1.TimeAdjustmentFactor * qb_est.Item2) * blocksPerEstimatePixel;
+                            .Sum(qb_est => qb_est.Item1.TimeAdjustmentFactor * qb_est.Item2) * blocksPerEstimateBlock;
                         // The block's share of the total is an even split of the total time,
                         // scaled by its weight.
                         qb.EstimatedTime = TimeSpan.FromMilliseconds(
@@ -601,7 +601,7 @@ namespace Obrilia.Mandel.Engine.CalcDraw
                     // The cancelled run may have left the estimator's new thumbnail in place;
                     // restoring the previous one keeps it matched to CurrentDwellArray.
                     NextEstDwellArray = PreviousEstDwellArray;
-                    cancelCalculation();
+                    calculationCancelled();
                 }
                 else if (calcIterator.State == IteratorState.Finished)
                 {
@@ -647,10 +647,10 @@ namespace Obrilia.Mandel.Engine.CalcDraw
                 NextDwellArray = newValues;
                 if (NextQuad.Res > ESTIMATE_TO_RES)
                 {
-                    var d = GetThumbnailQuad(NextQuad);
-                    var estimate = new Dwell[d.XRes, d.YRes];
-                    for (int x = 0; x < d.XRes; x++)
-                        for (int y = 0; y < d.YRes; y++)
+                    var thumbnailQuad = GetThumbnailQuad(NextQuad);
+                    var estimate = new Dwell[thumbnailQuad.XRes, thumbnailQuad.YRes];
+                    for (int x = 0; x < thumbnailQuad.XRes; x++)
+                        for (int y = 0; y < thumbnailQuad.YRes; y++)
                         {
                             // Copies the top-left corner of the full array rather than sampling
                             // it, so it is only a rough source for the painting time estimate.
@@ -744,7 +744,7 @@ namespace Obrilia.Mandel.Engine.CalcDraw
         /// The calculation of a new mandelbrot view has been cancelled. Now the Mandel Engine will work out whether it
         /// returns to idle, or starts a new calculation.
         /// </summary>
-        private void cancelCalculation()
+        private void calculationCancelled()
         {
             lock (lockObject)
             {

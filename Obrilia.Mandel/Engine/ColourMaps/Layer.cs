@@ -14,7 +14,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps
         // Editing a colour map for UI purposes can use checkpoints that can be reverted to
         internal abstract void SetEditingCheckpoint();
         internal abstract void RestoreEditingCheckpoint();
-        internal abstract Boolean ChangedSingeCheckpoint { get; }
+        internal abstract Boolean ChangedSinceCheckpoint { get; }
 
         // Support saving of colour maps
         internal abstract Obrilia.Mandel.Serialize.ColourLayer GetSerialisedLayer(); // Return an object that can be serialized

@@ -209,8 +209,8 @@ namespace Obrilia.Mandel.Engine.ColourMaps
 
             // The thumbnail spans from the first dwell that changes the output to the point where
             // the pattern repeats.
-            double max = this.GetMaximumInterestingDwell();
-            double min = this.GetMinimumInterestingDwell();
+            double max = this.GetMaximumInterestingScale();
+            double min = this.GetMinimumInterestingScale();
 
             // Leave a gap and then three black lines, then a gap
             int gapWidth = (int)Math.Ceiling(width / 10.0);
@@ -253,7 +253,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps
         /// gets discounted as i may be random.
         /// </summary>
         /// <returns></returns>
-        internal double GetMinimumInterestingDwell()
+        internal double GetMinimumInterestingScale()
         {
             float min = float.MaxValue;
             for (int i = 0; i < layers.Count; i++)
@@ -271,7 +271,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps
             }
             // If the smallest layer minimum is not below the maximum, the strip starts at 0
             // instead.
-            if (min < Dwell.ScaleToDwell(GetMaximumInterestingDwell()))
+            if (min < Dwell.ScaleToDwell(GetMaximumInterestingScale()))
                 return Dwell.DwellToScale(min);
             else
                 return 0;
@@ -280,7 +280,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps
         /// <summary>
         /// Returns a scale, such that anything beyond this value produces the same effect as anything below.
         /// </summary>
-        internal double GetMaximumInterestingDwell()
+        internal double GetMaximumInterestingScale()
         {
             long max = 1;
             long cycleLength = 0;

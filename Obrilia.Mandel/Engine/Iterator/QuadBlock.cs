@@ -62,9 +62,9 @@ namespace Obrilia.Mandel.Engine.Iterator
             for(int i=0; i<alternateGrid.XBlockCount; i++)
             {
                 QuadBlock comparison = alternateGrid[i,0];
-                float brightestStart = (comparison.startXProportion > this.startXProportion) ? comparison.startXProportion : this.startXProportion;
-                float darkestEnd = (comparison.endXProportion < this.endXProportion) ? comparison.endXProportion : this.endXProportion;
-                if (brightestStart<darkestEnd) // reversed order because of x-up, y-down coords on image
+                float overlapStart = (comparison.startXProportion > this.startXProportion) ? comparison.startXProportion : this.startXProportion;
+                float overlapEnd = (comparison.endXProportion < this.endXProportion) ? comparison.endXProportion : this.endXProportion;
+                if (overlapStart<overlapEnd) // reversed order because of x-up, y-down coords on image
                 {
                     if(i < startX)
                         startX = i;
@@ -75,9 +75,9 @@ namespace Obrilia.Mandel.Engine.Iterator
             for(int j=0; j<alternateGrid.YBlockCount; j++)
             {
                 QuadBlock comparison = alternateGrid[0,j];
-                float brightestStart = (comparison.startYProportion > this.startYProportion) ? comparison.startYProportion : this.startYProportion;
-                float darkestEnd = (comparison.endYProportion < this.endYProportion) ? comparison.endYProportion : this.endYProportion;
-                if (brightestStart<darkestEnd) // reversed order because of x-up, y-down coords on image
+                float overlapStart = (comparison.startYProportion > this.startYProportion) ? comparison.startYProportion : this.startYProportion;
+                float overlapEnd = (comparison.endYProportion < this.endYProportion) ? comparison.endYProportion : this.endYProportion;
+                if (overlapStart<overlapEnd) // reversed order because of x-up, y-down coords on image
                 {
                     if(j < startY)
                         startY = j;
@@ -93,19 +93,19 @@ namespace Obrilia.Mandel.Engine.Iterator
                 {
                     // Calc the overlap proportion
                     QuadBlock comparison = alternateGrid[i,j];
-                    float brightestStartX = (comparison.startXProportion > this.startXProportion) ? comparison.startXProportion : this.startXProportion;
-                    float darkestEndX = (comparison.endXProportion < this.endXProportion) ? comparison.endXProportion : this.endXProportion;
-                    float brightestStartY = (comparison.startYProportion > this.startYProportion) ? comparison.startYProportion : this.startYProportion;
-                    float darkestEndY = (comparison.endYProportion < this.endYProportion) ? comparison.endYProportion : this.endYProportion;
+                    float overlapStartX = (comparison.startXProportion > this.startXProportion) ? comparison.startXProportion : this.startXProportion;
+                    float overlapEndX = (comparison.endXProportion < this.endXProportion) ? comparison.endXProportion : this.endXProportion;
+                    float overlapStartY = (comparison.startYProportion > this.startYProportion) ? comparison.startYProportion : this.startYProportion;
+                    float overlapEndY = (comparison.endYProportion < this.endYProportion) ? comparison.endYProportion : this.endYProportion;
 
                     // Clamping makes a non-overlapping axis give zero width instead of a negative
                     // one, so blocks that do not overlap give 0 and are skipped.
-                    if (brightestStartX > darkestEndX) 
-                        brightestStartX = darkestEndX; 
-                    if (brightestStartY > darkestEndY) 
-                        brightestStartY = darkestEndY; 
+                    if (overlapStartX > overlapEndX) 
+                        overlapStartX = overlapEndX; 
+                    if (overlapStartY > overlapEndY) 
+                        overlapStartY = overlapEndY; 
 
-                    float compareProportion = (darkestEndX-brightestStartX)*(darkestEndY-brightestStartY)
+                    float compareProportion = (overlapEndX-overlapStartX)*(overlapEndY-overlapStartY)
                                                     /((comparison.endXProportion-comparison.startXProportion)*(comparison.endYProportion-comparison.startYProportion));
 
                     if (compareProportion > 0)

@@ -81,8 +81,8 @@ namespace Obrilia.Mandel.GUI.Plugins
                 // falls through to a plain grey preview with "n/a" labels.
                 pbxPreview.Image = l.GetThumbnail(pbxPreview.Width, pbxPreview.Height);
 
-                lblMinDwellPreview.Text = new Dwell(false, Dwell.ScaleToDwell(l.GetMinimumInterestingDwell())).ToString();
-                lblMaxDwellPreview.Text = new Dwell(false, Dwell.ScaleToDwell(l.GetMaximumInterestingDwell())).ToString();
+                lblMinDwellPreview.Text = new Dwell(false, Dwell.ScaleToDwell(l.GetMinimumInterestingScale())).ToString();
+                lblMaxDwellPreview.Text = new Dwell(false, Dwell.ScaleToDwell(l.GetMaximumInterestingScale())).ToString();
             }
             else
             {

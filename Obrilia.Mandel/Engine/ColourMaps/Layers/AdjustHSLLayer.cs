@@ -133,7 +133,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
             }
         }
 
-        internal override bool ChangedSingeCheckpoint
+        internal override bool ChangedSinceCheckpoint
         {
             get { return isDirty; }
         }

@@ -184,7 +184,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
             // Example: bands of 5 and 10 with a minimum of 0 give a dwell on scale 22 a position
             // of 7, which lands in the second band.
             double placeInFirstCycle = (Dwell.DwellToScale(d.DwellValue) - min) % totalLayerSize;
-            return convertColorToScale(placeInFirstCycle);
+            return convertPlaceInCycleToColor(placeInFirstCycle);
         }
 
         internal override Layer Clone()
@@ -289,7 +289,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
                 {
                     double placeInFirstCycle = ((double)i) * totalLayerSize / width;
 
-                    Color thisColour = convertColorToScale(placeInFirstCycle);
+                    Color thisColour = convertPlaceInCycleToColor(placeInFirstCycle);
                     for (int j = 0; j < height; j++)
                     {
                         returnValue.SetPixel(i, j, thisColour);
@@ -299,7 +299,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
             }
         }
 
-        private Color convertColorToScale(double howFarThrough)
+        private Color convertPlaceInCycleToColor(double howFarThrough)
         {
             for (int i = 0; i < this.BandCount; i++)
             {
@@ -325,7 +325,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
         }
 
 
-        internal override bool ChangedSingeCheckpoint
+        internal override bool ChangedSinceCheckpoint
         {
             get
             {
@@ -343,10 +343,10 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
                         prepareForUse();
 
                     Dwell minDwell = MinDwell;
-                    double returnValue = Dwell.DwellToScale(minDwell.DwellValue) + totalLayerSize;
+                    double endScale = Dwell.DwellToScale(minDwell.DwellValue) + totalLayerSize;
                     // The end of the first cycle is the layer's minimum plus one full cycle on the
                     // scale.
-                    return new Dwell(this.MinDwell.InFractal || this.MinDwell.IsInfinite, Dwell.ScaleToDwell(returnValue));
+                    return new Dwell(this.MinDwell.InFractal || this.MinDwell.IsInfinite, Dwell.ScaleToDwell(endScale));
                 }
             }
         }

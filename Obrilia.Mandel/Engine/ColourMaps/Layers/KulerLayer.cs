@@ -205,7 +205,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
             this.isDirty = false;
         }
 
-        internal override bool ChangedSingeCheckpoint
+        internal override bool ChangedSinceCheckpoint
         {
             get
             {

@@ -137,7 +137,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
             }
         }
         private bool isDirty;
-        internal override bool ChangedSingeCheckpoint
+        internal override bool ChangedSinceCheckpoint
         {
             get { return isDirty; }
         }

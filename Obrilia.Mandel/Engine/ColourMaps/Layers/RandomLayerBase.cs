@@ -59,7 +59,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
         }
 
         protected abstract Boolean SplitWholeRangeInHalf { get; }
-        #region stuff at the diremption of the altergrid
+        #region Parameters that each random layer defines
         internal abstract string Param1_Name { get; }
         internal abstract string Param2_Name { get; }
         internal abstract string Param3_Name { get; }
@@ -408,7 +408,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
         internal override void RestoreEditingCheckpoint()
         {
         }
-        internal override bool ChangedSingeCheckpoint
+        internal override bool ChangedSinceCheckpoint
         {
             get { return false; }
         }

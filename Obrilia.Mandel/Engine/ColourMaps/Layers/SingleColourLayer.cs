@@ -48,7 +48,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
             isDirty = false;
         }
         private bool isDirty;
-        internal override bool ChangedSingeCheckpoint
+        internal override bool ChangedSinceCheckpoint
         {
             get { return isDirty; }
         }

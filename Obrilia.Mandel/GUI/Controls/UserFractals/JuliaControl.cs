@@ -26,11 +26,11 @@ namespace Obrilia.Mandel.GUI.Controls.UserFractals
             BoundFractalChanged += new EventHandler(JuliaControl_BoundFractalChanged);
             // Attached only after the initial "Off" is set, so that assignment does not build a
             // fractal from the controls.
-            cboSmoothing.SelectedIndexChanged += new EventHandler(cboSmoothing_TextChanged);
+            cboSmoothing.SelectedIndexChanged += new EventHandler(cboSmoothing_SelectedIndexChanged);
             this.BoundFractal = new Engine.UserFractals.Julia(-1.25, 0, App.Enum.AutoDwellSettings.Default, false);
         }
 
-        private void cboSmoothing_TextChanged(object sender, EventArgs e)
+        private void cboSmoothing_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!redrawingControls) setFractalFromControls();
         }

@@ -29,8 +29,8 @@ namespace Obrilia.Mandel.GUI.Controls.UserFractals
 
             // Attached only after both combo boxes are set to "Off", so those initial assignments
             // do not rebuild the fractal.
-            cboSmoothing.SelectedIndexChanged += new EventHandler(smoothingComboBoxes_TextChanged);
-            cboAntiAlias.SelectedIndexChanged += new EventHandler(smoothingComboBoxes_TextChanged);
+            cboSmoothing.SelectedIndexChanged += new EventHandler(smoothingComboBoxes_SelectedIndexChanged);
+            cboAntiAlias.SelectedIndexChanged += new EventHandler(smoothingComboBoxes_SelectedIndexChanged);
             this.BoundFractal = new Engine.UserFractals.Mandelbrot(AutoDwellSettings.Default, 1, false);
         }
 
@@ -105,7 +105,7 @@ namespace Obrilia.Mandel.GUI.Controls.UserFractals
             if (!redrawing) setFractalFromControls();
         }
 
-        private void smoothingComboBoxes_TextChanged(object sender, EventArgs e)
+        private void smoothingComboBoxes_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (!redrawing) setFractalFromControls();
         }
