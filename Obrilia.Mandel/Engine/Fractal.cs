@@ -18,7 +18,7 @@ namespace Obrilia.Mandel.Engine
     internal abstract class Fractal
     {
         /// <summary>
-        /// This flag is set but never read in the shown code.
+        /// This flag is set but never read.
         /// </summary>
         private static bool UseCLR;
 

@@ -39,8 +39,7 @@ namespace Obrilia.Mandel.Engine
         public override string ToString()
         {
             // The magnification is rounded to three significant figures for the undo list label.
-            string toReturn = Fractal.ToString() + " (" + Quad.Magnification.RoundToSigFigs(3).ToString("#,###") + ")";
-            return toReturn;
+            return Fractal.ToString() + " (" + Quad.Magnification.RoundToSigFigs(3).ToString("#,###") + ")";
         }
 
 

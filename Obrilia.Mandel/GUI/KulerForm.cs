@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Obrilia.Basics.Controls;
 using Obrilia.Kuler;
 using Obrilia.Kuler.Search;
 using Obrilia.Mandel.GUI.Controls;
@@ -192,16 +191,8 @@ namespace Obrilia.Mandel.GUI {
         }
 
         private void searchForResults( ) {
-            ColorPanel searchForPanel = this.cpanelSearchFor;
-            TextBox searchForTB = this.tbxSearchFor;
-            Button searchButton = this.btnSearch;
-            ComboBox searchByCB = this.cboSearchBy;
-            ComboBox daysBackCB = this.cboDaysBack;
-
-            bool boolValue = false;
-
             // Search inputs stay disabled until showResults re-enables them.
-            daysBackCB.Enabled = searchByCB.Enabled = searchButton.Enabled = searchForTB.Enabled = searchForPanel.Enabled = boolValue;
+            this.cboDaysBack.Enabled = this.cboSearchBy.Enabled = this.btnSearch.Enabled = this.tbxSearchFor.Enabled = this.cpanelSearchFor.Enabled = false;
 
             this.lblMessage.Visible = true;
             this.lblMessage.Text = "Searching...";
@@ -231,15 +222,7 @@ namespace Obrilia.Mandel.GUI {
         }
 
         private void showResults( ) {
-            ColorPanel searchForPanel = this.cpanelSearchFor;
-            TextBox searchForTB = this.tbxSearchFor;
-            Button searchButton = this.btnSearch;
-            ComboBox searchByCB = this.cboSearchBy;
-            ComboBox daysBackCB = this.cboDaysBack;
-
-            bool boolValue = true;
-
-            daysBackCB.Enabled = searchByCB.Enabled = searchButton.Enabled = searchForTB.Enabled = searchForPanel.Enabled = boolValue;
+            this.cboDaysBack.Enabled = this.cboSearchBy.Enabled = this.btnSearch.Enabled = this.tbxSearchFor.Enabled = this.cpanelSearchFor.Enabled = true;
 
             this.setSearchBoxVisibility( );
             if ( this.searcher.LastSearchSucceeded.Value ) {

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Obrilia.Mandel.Serialize;
 using Obrilia.Mandel.Engine;
 
 namespace Obrilia.Mandel.Serialize

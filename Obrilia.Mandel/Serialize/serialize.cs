@@ -32,7 +32,7 @@ namespace Obrilia.Mandel.Serialize {
             if (String.Compare(Path.GetExtension(filename), MandelbrotExplorerFile.FILE_EXTENSION, true) == 0) {
                 outputFile = MandelbrotExplorerFile_XML.ReadFromFile(filename);
             }
-            else if (String.Compare(Path.GetExtension(filename), ".frr", true) == 0 || String.Compare(Path.GetExtension(filename), ".frc", true) == 0) {
+            else if (String.Compare(Path.GetExtension(filename), Properties.Resources.FileExt_LegacyRegion, true) == 0 || String.Compare(Path.GetExtension(filename), Properties.Resources.FileExt_LegacyColour, true) == 0) {
                 outputFile = Obrilia.Mandel.Serialize.Legacy.LegacySerializer.ReadFromFile(filename);
             }
             else {

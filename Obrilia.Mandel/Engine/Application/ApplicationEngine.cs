@@ -204,7 +204,7 @@ namespace Obrilia.Mandel.Engine.Application
                     }
 
                     UploadInfo.Default.UploadedImages.Add(
-                        new Serialize.UploadInfo(newFilename, DateTime.Now, new Point((int)CurrentQuad.XRes, (int)CurrentQuad.YRes)));
+                        new Serialize.UploadInfo(newFilename, DateTime.Now, new Point(CurrentQuad.XRes, CurrentQuad.YRes)));
                     UploadInfo.Default.Save();
                     this.trimUploadedFileList();
                 }
@@ -938,11 +938,11 @@ namespace Obrilia.Mandel.Engine.Application
 
                 // Go through each x value, from an amount which will give us enough pixels to the left of the start point to the same number of pixels
                 // to the right of the end point; this will therefore be the leftmost pixel to use for the centre of the box around which we compare pixels
-                for (int xpos = boxRadiusX; xpos < (int)CurrentQuad.XRes - boxRadiusX && !this.randomPointLocator.CancellationPending; xpos++)
+                for (int xpos = boxRadiusX; xpos < CurrentQuad.XRes - boxRadiusX && !this.randomPointLocator.CancellationPending; xpos++)
                 {
 
                     // Loop through the centres of all boxes that fit completely within the rectangle, with the same exclusions as for the x axis
-                    for (int ypos = boxRadiusY; ypos < (int)CurrentQuad.YRes - boxRadiusY; ypos++)
+                    for (int ypos = boxRadiusY; ypos < CurrentQuad.YRes - boxRadiusY; ypos++)
                     {
                         int area = 0;
 
@@ -967,7 +967,7 @@ namespace Obrilia.Mandel.Engine.Application
                     }
                     // Progress is the share of candidate columns done: with 702 columns, after the
                     // first one it is 100 / 702 = 0.
-                    this.randomPointLocatorProgress = (100 * (xpos - boxRadiusX + 1)) / ((int)CurrentQuad.XRes - boxRadiusX * 2);
+                    this.randomPointLocatorProgress = (100 * (xpos - boxRadiusX + 1)) / (CurrentQuad.XRes - boxRadiusX * 2);
                     // A progress of 0 would divide by zero, so the estimate stays at zero until a
                     // first percent is reached.
                     this.RandomPointLocatorTimeEstimate = this.randomPointLocatorProgress == 0 ? 
@@ -1111,8 +1111,8 @@ namespace Obrilia.Mandel.Engine.Application
             {
                 if (x < 0) { x = 0; }
                 if (y < 0) { y = 0; }
-                if (x >= CurrentQuad.XRes) { x = (int)CurrentQuad.XRes - 1; }
-                if (y >= CurrentQuad.YRes) { y = (int)CurrentQuad.YRes - 1; }
+                if (x >= CurrentQuad.XRes) { x = CurrentQuad.XRes - 1; }
+                if (y >= CurrentQuad.YRes) { y = CurrentQuad.YRes - 1; }
                 this.CurrentImage.SetPixel(x, y, c);
             }
         }
@@ -1471,9 +1471,6 @@ namespace Obrilia.Mandel.Engine.Application
             try
             {
                 if (e.Error != null) { throw e.Error; }
-                FileOpenArgs fileArgsUsed = (FileOpenArgs)((object[])e.Result)[0];
-
-
                 State = ApplicationState.Idle;
             }
             catch (SerialisationException saveEx)
@@ -1512,10 +1509,6 @@ namespace Obrilia.Mandel.Engine.Application
         private void fileSaveAsync(Object sender, DoWorkEventArgs args)
         {
             FileOpenArgs fileArgsUsed = (FileOpenArgs)args.Argument;
-
-            FileInfo info = new FileInfo(fileArgsUsed.Filename);
-
-            string extension = info.Extension.ToLower();
 
             // CSV output reads the engine's current arrays from the worker thread while the state
             // shows a file save.

@@ -295,8 +295,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps
             }
             // One extra cycle is added beyond the largest maximum so that repeating layers show at
             // least one more full period.
-            double returnValue = Dwell.DwellToScale(max) + cycleLength;
-            return returnValue;
+            return Dwell.DwellToScale(max) + cycleLength;
         }
 
         internal Layer[] GetLayers()

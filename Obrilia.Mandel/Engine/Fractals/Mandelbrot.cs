@@ -30,7 +30,7 @@ namespace Obrilia.Mandel.Engine.Fractals
                 return new Dwell(true, (float)maxDwell);
 
 
-            return new Dwell(false, (dwell<1f)?((float)1f):((float)dwell));
+            return new Dwell(false, (dwell<1f)?1f:dwell);
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using Obrilia.Mandel.Engine.ColourMaps;
 using Obrilia.Mandel.Engine.Fractals;
-using Obrilia.Mandel.Engine.Iterator;
 using System;
 using System.ComponentModel;
 using System.Linq;

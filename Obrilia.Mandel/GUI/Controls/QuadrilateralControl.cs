@@ -156,7 +156,7 @@ namespace Obrilia.Mandel.GUI.Controls
 
                     lblRes.Text = currentEditingQuad.XRes.ToString() + " " + "×" + " " + currentEditingQuad.YRes.ToString();//need the &times; lit...
 
-                    tbxMagn.NumericValue = ((Double)currentEditingQuad.Magnification).RoundToSigFigs(2);
+                    tbxMagn.NumericValue = currentEditingQuad.Magnification.RoundToSigFigs(2);
                     lblMagn.Text = tbxMagn.Text;
 
 

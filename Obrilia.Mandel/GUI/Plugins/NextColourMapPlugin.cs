@@ -299,7 +299,7 @@ namespace Obrilia.Mandel.GUI.Plugins
         {
             // The next map becomes a copy of the current one, so later edits to it leave the
             // displayed map unchanged.
-            engine.SetNextColourMap((ColourMap)engine.CurrentColourMap.Clone()); // Cloning not necessary, but it can't hurt.
+            engine.SetNextColourMap(engine.CurrentColourMap.Clone()); // Cloning not necessary, but it can't hurt.
         }
 
         protected override void Dispose(bool disposing)

@@ -211,8 +211,7 @@ namespace Obrilia.Mandel.GUI.Plugins {
 			// NaN is handled like overflow here, and the count is recomputed to the largest one
 			// that stays within the maximum.
 			if (double.IsNaN(finalMagn) || finalMagn > Settings.Default.MaximumMagnification) {
-				long imageCount = this.calculateAllowedNumberImages();
-				this.tbxNumber_ImageCount.NumericValue = imageCount;
+				this.tbxNumber_ImageCount.NumericValue = this.calculateAllowedNumberImages();
 				finalMagn = this.calculateFinalMagnification();
 			}
 
@@ -231,8 +230,7 @@ namespace Obrilia.Mandel.GUI.Plugins {
 			double currMagn = this.engine.CurrentQuad.Magnification;
 			// This gives the largest whole count with current × factor^n ≤ max. For example,
 			// current 1, max 1e6 and factor 10 give floor(6) = 6.
-			int numImg = (int)Math.Floor(Math.Log(maxMagn / currMagn) / Math.Log((double)this.nudNumber_ZoomFactor.Value));
-			return numImg;
+			return (int)Math.Floor(Math.Log(maxMagn / currMagn) / Math.Log((double)this.nudNumber_ZoomFactor.Value));
 		}
 		#endregion
 
@@ -275,8 +273,7 @@ namespace Obrilia.Mandel.GUI.Plugins {
 
 			double finalMagn = this.calculateFinalMagnification_Benchmark();
 			if (double.IsNaN(finalMagn) || finalMagn > Settings.Default.MaximumMagnification) {
-				long imageCount = this.calculateAllowedNumberImage_Benchmark();
-				this.tbxBench_ImageCount.NumericValue = imageCount;
+				this.tbxBench_ImageCount.NumericValue = this.calculateAllowedNumberImage_Benchmark();
 			}
 
 			this.enableButtons();
@@ -292,8 +289,7 @@ namespace Obrilia.Mandel.GUI.Plugins {
 			double maxMagn = Settings.Default.MaximumMagnification;
 			double currMagn =  1;
 			// The + 1 matches the count − 1 exponent above, counting the unzoomed first image.
-			int numImg = (int)Math.Floor(Math.Log(maxMagn / currMagn) / Math.Log((double)this.nudBench_ZoomFactor.Value)) + 1;
-			return numImg;
+			return (int)Math.Floor(Math.Log(maxMagn / currMagn) / Math.Log((double)this.nudBench_ZoomFactor.Value)) + 1;
 		}
 		#endregion
 

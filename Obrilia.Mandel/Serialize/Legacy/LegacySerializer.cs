@@ -9,7 +9,7 @@ namespace Obrilia.Mandel.Serialize.Legacy {
     static class LegacySerializer {
         internal static MandelbrotExplorerFile ReadFromFile(String filename) {
             MandelbrotExplorerFile file = new MandelbrotExplorerFile();
-            if (String.Compare(Path.GetExtension(filename), ".frc", true) == 0) {
+            if (String.Compare(Path.GetExtension(filename), Properties.Resources.FileExt_LegacyColour, true) == 0) {
                 file.ColourScheme = new DeserialisedFRC(FRCFile.LoadFromFile(filename)).ColourMap.GetSerialisedLayerList();
             }
             else {

@@ -76,18 +76,17 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
                 float l = baseColor.GetBrightness();
                 // Hue shifts by up to ±180 degrees. Example: 75 gives +90.
                 float newH = h + (hueAdjust - 50) * 180 / 50;
-                float newS = (float)s;
+                float newS = s;
                 if (saturationAdjust < 50)
                     newS = newS - ((50 - saturationAdjust) / 50F) * s;
                 else
-                    newS = (float)newS + ((saturationAdjust - 50) / 50F) * (1 - s);
-                float newL = (float)l;
+                    newS = newS + ((saturationAdjust - 50) / 50F) * (1 - s);
+                float newL = l;
                 if (brightnessAdjust < 50)
                     newL = (float)(newL - ((50 - brightnessAdjust) / 50F) * l);
                 else
-                    newL = (float)newL + ((brightnessAdjust - 50) / 50F) * (1 - l);
-                HSLColor newHSL = new HSLColor(newH, newS, newL);
-                return newHSL.getColor();
+                    newL = newL + ((brightnessAdjust - 50) / 50F) * (1 - l);
+                return new HSLColor(newH, newS, newL).getColor();
             }
         }
 
@@ -97,7 +96,7 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
         {
             lock (lockObject)
             {
-                AdjustHSLLayer newLayer = new AdjustHSLLayer
+                return new AdjustHSLLayer
                 {
                     brightnessAdjust = this.brightnessAdjust,
                     saturationAdjust = this.saturationAdjust,
@@ -105,8 +104,6 @@ namespace Obrilia.Mandel.Engine.ColourMaps.Layers
                     MinDwell = this.MinDwell,
                     MaxDwell = this.MaxDwell
                 };
-
-                return newLayer;
             }
         }
 
