@@ -53,12 +53,12 @@ namespace Obrilia.SocNetLib.Facebook
         private void Succeed (string authKey)
         {
                 lblStatus.Text = "Authorisation Successful";
-                stopBrowserOnNewThread();
+                stopBrowser();
                 Status = AuthoriseFacebookStatus.Idle;
                 OnAuthoriseCompleted (new AuthoriseEventArgs(true, authKey, ""));
         }
 
-        private void stopBrowserOnNewThread ()
+        private void stopBrowser ()
         {
             lblStatus.Visible = true;
             // The browser is stopped on the thread that created it, then switched to about:blank.
@@ -72,7 +72,7 @@ namespace Obrilia.SocNetLib.Facebook
         private void Fail (string errorMessage)
         {
                 lblStatus.Text = errorMessage;
-                stopBrowserOnNewThread ();
+                stopBrowser ();
                 Status = AuthoriseFacebookStatus.Idle;
                 OnAuthoriseCompleted (new AuthoriseEventArgs (false, "", errorMessage));
         }
